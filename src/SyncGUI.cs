@@ -1,0 +1,34 @@
+using UnityEngine;
+
+public class SyncGUI : MonoBehaviour
+{
+	public enum eType { syncronizing, success, failed }
+	/// <summary>
+	/// Static, so one status is shared by every SyncGUI instance.
+	/// </summary>
+	public static eType _type = eType.syncronizing;
+
+	public void Init()
+	{
+		InitButtons();
+	}
+
+	private void InitButtons()
+	{
+	}
+
+	public void Refresh(eType type)
+	{ }
+
+	private void OnBtn_Syncronizing_Input(ref POINTER_INFO ptr)
+	{
+	}
+
+	private void OnBtn_Failed_Input(ref POINTER_INFO ptr)
+	{
+	}
+
+	private void OnBtn_Success_Input(ref POINTER_INFO ptr)
+	{
+	}
+}
