@@ -125,10 +125,10 @@ public class AnimatedElement : MonoBehaviour
 
 				for (int i = 0; i < blockIndexes.Count; i++)
 				{
-					Grid block = (Grid)GameLogic.Instance.levelElements[blockIndexes[i]];
+					LevelElement block = GameLogic.Instance.levelElements[blockIndexes[i]];
 					block.transform.position = startPos;
 
-					Vector3 pos = new Vector3(block.x * -4.0f, 0, block.z * 4.0f);
+					Vector3 pos = new Vector3(block.grid.x * -4.0f, 0, block.grid.y * 4.0f);
 					block.transform.position += pos;
 				}
 
@@ -161,10 +161,10 @@ public class AnimatedElement : MonoBehaviour
 
 				for (int i = 0; i < blockIndexes.Count; i++)
 				{
-					Grid block = (Grid)GameLogic.Instance.levelElements[blockIndexes[i]];
+					LevelElement block = GameLogic.Instance.levelElements[blockIndexes[i]];
 					block.transform.position = startPos;
 					
-					Vector3 pos = new Vector3(block.x * -4.0f, 0, block.z * 4.0f);
+					Vector3 pos = new Vector3(block.grid.x * -4.0f, 0, block.grid.y * 4.0f);
 					block.transform.position += pos;
 				}
 				

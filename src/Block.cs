@@ -9,4 +9,35 @@ public class Block : MonoBehaviour
 
 	public Grid grid;
 	public List<LevelElement> levelElements;
+
+	/// <summary>
+	/// The key door this block holds, or null.
+	/// </summary>
+	public KeyDoor isKeyDoor
+	{
+		get
+		{
+			foreach( LevelElement le in levelElements )
+				if( le is KeyDoor )
+					return (KeyDoor)le;
+			return null;
+		}
+	}
+
+	/// <summary>
+	/// Opens (true) or closes (false) the block's key door: an open door lets characters through.
+	/// </summary>
+	public void ChangeState( bool open )
+	{
+		KeyDoor door = isKeyDoor;
+		if( door == null )
+			return;
+		door.isOpen = open;
+		if( door.colliderContainer != null )
+			door.colliderContainer.SetActive( !open );
+		if( open )
+			door.OpenDoor();
+		else
+			door.CloseDoor();
+	}
 }

@@ -117,6 +117,16 @@ public class Character : LevelElement
 	Quaternion q_45;
 	Quaternion q_last;
 	private float rotWaitTime;
+
+	private float seed;
+
+	private Vector3 controlledForceBeforePause;
+
+	private IEnumerator _wait(float seconds, System.Action onDone)
+	{
+		yield return new WaitForSeconds(seconds);
+		onDone();
+	}
 	
 	// Use this for initialization
 	public override void Init ()
@@ -148,6 +158,10 @@ public class Character : LevelElement
 		dizzyDuration = 0;
 		
 		spriteAnim = gameObject.GetComponent<Animation>();
+		audio_magnet = gameObject.AddComponent<AudioSource>();
+		audio_magnet.clip = (AudioClip)Resources.Load("Sounds/magnet", typeof(AudioClip));
+		audio_shield = gameObject.AddComponent<AudioSource>();
+		audio_shield.clip = (AudioClip)Resources.Load("Sounds/shield", typeof(AudioClip));
 		minDrag = rigidbody.drag;
 		// minHelperAngle is entered in degrees and converted to radians here. Calling Init a
 		// second time would convert the value again.
@@ -283,7 +297,7 @@ public class Character : LevelElement
 	/// <summary>
 	/// Going live plays the spawn particle. Going not-live turns the glow off.
 	/// </summary>
-	public void SetLive(bool b) 
+	public override void SetLive(bool b) 
 	{
 		live = b;
 

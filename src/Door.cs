@@ -41,6 +41,27 @@ public class Door : LevelElement
 		}
 	}
 
+	public void OpenDoor()
+	{
+		isOpen = true;
+	}
+
+	public void CloseDoor()
+	{
+		isOpen = false;
+	}
+
+	/// <summary>
+	/// Waits for the pipe's escape animation, then hides the pipe.
+	/// </summary>
+	private IEnumerator _Disable()
+	{
+		yield return null;
+		while (ps_escaped_pipe.animation != null && ps_escaped_pipe.animation.isPlaying)
+			yield return null;
+		ps_escaped_pipe.gameObject.SetActive(false);
+	}
+
 	public void PacmanEscaped(bool escaped)
 	{
 		Debug.Log(escaped);

@@ -1,4 +1,5 @@
 using UnityEngine;
+using System.Collections;
 
 /// <summary>
 /// Turret bullet. It knocks out any Character it touches.
@@ -44,6 +45,17 @@ public class DrakoBullet : LevelElement
 	{
 		// Starts a new deactivation coroutine every time OnUpdate runs.
 		StartCoroutine(_DeactivateObject());
+	}
+
+	/// <summary>
+	/// A bullet that has flown for LIFE_TIME seconds is switched off.
+	/// </summary>
+	private const float LIFE_TIME = 3.0f;
+
+	private IEnumerator _DeactivateObject()
+	{
+		yield return new WaitForSeconds(LIFE_TIME);
+		gameObject.SetActive(false);
 	}
 
 	private void OnCollisionEnter(Collision col)

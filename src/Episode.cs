@@ -25,7 +25,11 @@ public class Episode
 		/// <summary>
 		/// max is one past episode_8. A loop from episode_1 while below max covers 8 episodes.
 		/// </summary>
-		max = 9
+		max = 9,
+		/// <summary>
+		/// The mission episode, outside the numbered run.
+		/// </summary>
+		Mission = 10
 	};
 	
 	private eID _id;
@@ -40,8 +44,24 @@ public class Episode
 	private static List<Episode> _episodes;
 	
 		
+	/// <summary>
+	/// The episode's number; the first episode is 1.
+	/// </summary>
+	public int id
+	{
+		get { return (int)_id; }
+	}
+
+	public bool unlocked;
+
+	/// <summary>
+	/// Coins it takes to unlock the episode.
+	/// </summary>
+	public int cost;
+
 	public Episode (eID id, string name, string description, string hint, int param, int param2)
     {
+		_id = id;
     }
 	
 	/// <summary>

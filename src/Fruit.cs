@@ -1,4 +1,5 @@
 using UnityEngine;
+using System.Collections;
 using P31RestKit;
 
 /// <summary>
@@ -47,6 +48,19 @@ public class Fruit : LevelElement
 		}));
 	}
 
+
+	/// <summary>
+	/// Waits until the fruit is eaten, then ends its trail and bursts.
+	/// </summary>
+	private IEnumerator _EatFruit()
+	{
+		while (!isPickedUp)
+			yield return null;
+		if (trail != null)
+			trail.Stop();
+		if (explosion != null)
+			explosion.Play();
+	}
 
 	private void OnTriggerEnter(Collider col)
 	{

@@ -1,4 +1,5 @@
 using UnityEngine;
+using System.Collections;
 
 /// <summary>
 /// Base for popups: holds the input gate and spawns backdrops under the first GUI on the stack.
@@ -12,6 +13,58 @@ public class GUIPopup : GUILayer
 	
 	public GameObject blackBGPrefab;
 	public GameObject blockBGPrefab;
+
+	public GUIPopup()
+	{
+	}
+
+	public GUIPopup( eType type )
+	{
+	}
+
+	/// <summary>
+	/// Lets the popup's handlers act on taps.
+	/// </summary>
+	public void EnableInput()
+	{
+		_inputEnabled = true;
+	}
+
+	/// <summary>
+	/// Plays the popup's appear clips, waits for them, then lets it take input.
+	/// </summary>
+	protected IEnumerator FadeIn( string animBgr, string animComps )
+	{
+		yield return StartCoroutine( PlayClips( animBgr, animComps ) );
+		EnableInput();
+	}
+
+	/// <summary>
+	/// Takes input away, plays the popup's disappear clips, waits for them, then runs onDone.
+	/// </summary>
+	protected IEnumerator FadeOut( string animBgr, string animComps, System.Action onDone )
+	{
+		_inputEnabled = false;
+		yield return StartCoroutine( PlayClips( animBgr, animComps ) );
+		onDone();
+	}
+
+	protected IEnumerator AppearAnimatedPopup()
+	{
+		return FadeIn( null, null );
+	}
+
+	IEnumerator PlayClips( string first, string second )
+	{
+		foreach( string clip in new string[] { first, second } )
+		{
+			if( clip != null && animation != null && animation[clip] != null )
+				animation.Play( clip );
+			yield return null;
+			while( animation != null && animation.isPlaying )
+				yield return null;
+		}
+	}
 	
 	protected void BlackGUIBehind()
 	{

@@ -227,6 +227,7 @@ public class GameMode : MonoBehaviour
     private AudioSource audio_exitdoor;
 
     private AudioSource _audio_source_ambient;
+    private AudioSource audio_ghostchasing;
     #endregion
 	
 	/// <summary>
@@ -280,8 +281,19 @@ public class GameMode : MonoBehaviour
         slowmo
     }
 
+    /// <summary>
+    /// Starts the level of the scene: records it as the level being played, starts its elements
+    /// and sets the simulation running.
+    /// </summary>
     public void Init(LevelSaveData levelSaveData)
     {
+        _levelSaveData = levelSaveData;
+        Data.Instance.challengedLevel = levelSaveData;
+        _level = (Level)FindObjectOfType(typeof(Level));
+        GameLogic.Instance.level = _level;
+        GameLogic.Instance.GetLevelState().MapId = levelSaveData.episodeId.ToInt();
+        InitLevel();
+        Master.simulationState = Master.SimulationState.Running;
     }
 
     /// <summary>
@@ -349,8 +361,20 @@ public class GameMode : MonoBehaviour
     {		
 	}
 
+    /// <summary>
+    /// Starts every element of the level; its characters are the active ones.
+    /// </summary>
     private void InitLevel()
     {
+        Level.activeCharacters = new List<Character>();
+        foreach (LevelElement le in _level.elements)
+        {
+            le.Init();
+            if (le is Character)
+                Level.activeCharacters.Add((Character)le);
+        }
+        foreach (LevelElement le in _level.elements)
+            le.OnLevelStarted();
     }
 	
 	/// <summary>
@@ -559,9 +583,18 @@ public class GameMode : MonoBehaviour
     }
 
     public void PlayGhostChasingSound() {
+        if (audio_ghostchasing == null)
+        {
+            audio_ghostchasing = gameObject.AddComponent<AudioSource>();
+            audio_ghostchasing.clip = (AudioClip)Resources.Load("Sounds/ghost_chasing", typeof(AudioClip));
+            audio_ghostchasing.loop = true;
+        }
+        audio_ghostchasing.Play();
     }
 
     private void StopGhostChasingSound() {
+        if (audio_ghostchasing != null)
+            audio_ghostchasing.Stop();
     }
 
     /// <summary>

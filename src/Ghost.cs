@@ -56,4 +56,9 @@ public class Ghost : LevelElement
 	private int[][] navMap;
 	private Queue<Grid> navMapQueue;
 	private float ratio;
+
+	public override void SetEditorMode()
+	{
+		gameObject.layer = LayerMask.NameToLayer(Layer.Default);
+	}
 }

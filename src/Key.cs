@@ -15,12 +15,32 @@ public class Key : LevelElement
 
 	public KeyDoor.eDoorColor DoorColor
 	{
+		get { return (KeyDoor.eDoorColor)color; }
 		set
 		{
 			color = (int)value;	
 			// Example: eRed (1) gives ty = 0.375. Each color moves the row down by 0.125.
 			ty =  0.5f - 0.125f * (float)value;
 		}
+	}
+
+	/// <summary>
+	/// The colour row of the sprites: their texture's vertical offset.
+	/// </summary>
+	private float ty
+	{
+		set
+		{
+			foreach (PackedSprite ps in sprites)
+				if (ps.renderer != null)
+					ps.renderer.material.mainTextureOffset = new Vector2(0, value);
+		}
+	}
+
+	public void SetAvailable(bool available)
+	{
+		IsAvailable = available;
+		gameObject.SetActive(available);
 	}
 
 	public override void SetEditorMode()

@@ -43,6 +43,7 @@ public class KeyDoor : LevelElement
 
 	public KeyDoor.eDoorColor DoorColor
 	{
+		get { return (KeyDoor.eDoorColor)color; }
 		set
 		{
 			color = (int)value;	
@@ -144,6 +145,19 @@ public class KeyDoor : LevelElement
 				break;
 			}
 			yield return null;
+		}
+	}
+
+	/// <summary>
+	/// The colour row of the sprites: their texture's vertical offset.
+	/// </summary>
+	private float ty
+	{
+		set
+		{
+			foreach (PackedSprite ps in sprites)
+				if (ps.renderer != null)
+					ps.renderer.material.mainTextureOffset = new Vector2(0, value);
 		}
 	}
 

@@ -133,6 +133,8 @@ public partial class Level : MonoBehaviour {
 
 	public void EnableCharacterPowerpelletCharge()
 	{
+		foreach( Character c in activeCharacters )
+			c.EnablePowerPelletCharge();
 	} // EnableCharacterPowerpelletCharge()
 
 	/////////////////////////  Editor stuff  /////////////////////////
@@ -184,6 +186,18 @@ public partial class Level : MonoBehaviour {
 		StartCoroutine( ReaddColliders( key ) );
 	}
 
+	/// <summary>
+	/// Opens again, a frame later, the blocks holding a key door of the key's colour.
+	/// </summary>
+	IEnumerator ReaddColliders( Key key )
+	{
+		yield return null;
+		foreach( List<Block> row in rows )
+			foreach( Block block in row )
+				if( block.isKeyDoor != null && block.isKeyDoor.DoorColor == key.DoorColor )
+					block.ChangeState( true );
+	} // end ReaddColliders()
+
 	public void CloseDoor( KeyDoor.eDoorColor color )
 	{
 		foreach( List<Block> row in rows ) 
@@ -192,7 +206,7 @@ public partial class Level : MonoBehaviour {
 			{ 
 				// Only blocks holding a key door of the given color are closed; plain blocks have
 				// a null isKeyDoor and are skipped.
-				if( block.isKeyDoor != null && block.isKeyDoor.color == color )
+				if( block.isKeyDoor != null && block.isKeyDoor.DoorColor == color )
 				{ block.ChangeState( false );}
 			}
 		}
@@ -239,9 +253,9 @@ public partial class Level : MonoBehaviour {
 
 		// A fresh character of the same element type replaces the one used before the replay, and
 		// the camera is retargeted onto it.
-		c = PrefabManager.InstantiateCharacter( Game.singleton.character.elementType );
+		c = PrefabManager.InstantiateCharacter( Game.singleton.character.type );
 		// The element type is copied explicitly onto the new instance after it is instantiated.
-		c.GetComponent<Character>().elementType = Game.singleton.character.elementType;
+		c.GetComponent<Character>().type = Game.singleton.character.type;
 		Game.singleton.character = c.GetComponent<Character>();
 		Game.singleton.SetCameraTarget( Game.singleton.character.transform, true );
 

@@ -196,7 +196,7 @@ public class LevelCompletedGUI : GUIPopup
 	private void
 	InitEffects()
 	{
-		if (this._results.stars == 3) 
+		if (this._results.Stars == 3) 
 			StartCoroutine("PlayAnimations");
 		else 
 			 StartCoroutine("PlayAnimations_Low");

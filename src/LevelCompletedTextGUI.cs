@@ -72,7 +72,7 @@ public class LevelCompletedTextGUI : GUIPopup
 		UILabel label_score = ui.Get <UILabel> ("Score");
 		
 		label_text.Text = label_text0.Text = LocalizationStore.Get ("Key_1011");		
-		label_score.Text = CurrencyFormatter.GetCashString (this._results.score);
+		label_score.Text = CurrencyFormatter.GetCashString (this._results.Score);
 	}
 
 	protected override void

@@ -18,7 +18,7 @@ public class Grid{
 
 /// <summary>
 /// This is the base for every placeable board item. Subclasses must supply editor-mode visuals and
-/// say which element types may share their tile.
+/// may say which element types may share their tile; by default none may.
 /// </summary>
 public abstract class LevelElement : MonoBehaviour {
 	/// <summary>
@@ -123,9 +123,18 @@ public abstract class LevelElement : MonoBehaviour {
 		LampInvisible = 3500,
 		Lamp,
 		
-		MAX	= 3502
+		MAX	= 3502,
+
+		friend = 4000,
+		BOSS,
+		GOAL
 	}
 	public eElementType type;
+	/// <summary>
+	/// The element's kind, a Master.LevelElementType or Master.CharacterType number set in the
+	/// prefab.
+	/// </summary>
+	public int iid;
 	public Grid grid;
 	public int rotation;
 	
@@ -139,6 +148,26 @@ public abstract class LevelElement : MonoBehaviour {
 	bool hadColliderBeforeReplay = false;
 
 	protected bool paused = false;
+
+	/// <summary>
+	/// An element that is no longer available (taken, eaten, spent) is left alone by contacts.
+	/// </summary>
+	public bool IsAvailable { get; set; } = true;
+
+	public virtual void SetLive( bool live )
+	{
+	} // end SetLive()
+
+	/// <summary>
+	/// Waits while the element's lift animation plays, then runs onLifted.
+	/// </summary>
+	protected IEnumerator _WaitToLiftUp( System.Action onLifted )
+	{
+		yield return null;
+		while( animation != null && animation.isPlaying )
+			yield return null;
+		onLifted();
+	} // end _WaitToLiftUp()
 
 	public void SetColliders()
 	{
@@ -158,7 +187,7 @@ public abstract class LevelElement : MonoBehaviour {
 
 	public abstract void SetEditorMode();
 	
-	public abstract bool AllowOnSameTile( eElementType eType );
+	public virtual bool AllowOnSameTile( eElementType eType ) { return false; }
 
 	public virtual void OnLevelStarted(){}
 

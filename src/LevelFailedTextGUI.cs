@@ -306,7 +306,7 @@ public class LevelFailedTextGUI : GUIPopup
 				LifesController.OnLiveStart();
                 Handheld.StopActivityIndicator();
 				PersistentSingleton<GameController>.Instance.UnloadLevel();
-				PersistentSingleton<GameController>.Instance.LoadLevel(_results.level.id);
+				PersistentSingleton<GameController>.Instance.LoadLevel(_results.LevelSaveData.id);
 			}
 		}
 	}

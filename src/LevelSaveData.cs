@@ -101,6 +101,26 @@ public class LevelSaveData
 	public int hasTaskKey;
 
 	public int isFullDark;
+
+	/// <summary>
+	/// Format version of the level data; version 1 stores the blocks of moving platforms.
+	/// </summary>
+	public int version;
+
+	/// <summary>
+	/// The player's character for this level: 0 plays alone, 1 the second character.
+	/// </summary>
+	public int CharacterIndex;
+
+	public bool LevelCompleted;
+
+	/// <summary>
+	/// Stars the player has reached on this level, 0 to 5.
+	/// </summary>
+	public int stars;
+
+	[NonSerialized]
+	public List<SocialLevelScore> FriendsScore = new List<SocialLevelScore>();
 	
 	/// <summary>
 	/// Only logs the camera fields for admin users. The hashtable argument is not read.

@@ -41,14 +41,14 @@ public class MainMenuGUI : GUIMenu
 	}
 
 	/// <summary>
-	/// Clones a new SyncGUI on each call and shows it for 2.7.
+	/// Clones a new SyncGUI on each call and shows the given state on it.
 	/// </summary>
 	public void
 	RefreshSyncGUI(SyncGUI.eType type)
 	{
 		syncGUI = p_syncGUI.Clone <SyncGUI>(ui.Get<Transform>("MainMenu_SyncGUI"));
-		syncGUI.Init(2.7f);
-		syncGUI.ShowType(type);
+		syncGUI.Init();
+		syncGUI.Refresh(type);
 	}
 	
 	private void

@@ -10,6 +10,8 @@ public partial class PopupLayer : MonoBehaviour
 	/// Each Show pre-increments it, so a newer popup always gets a higher z than any earlier one.
 	/// </summary>
 	private static float ACTUAL_Z   = 0;
+
+	System.Collections.Generic.List<GUILayer> GetGUIStackManager() { return GUILayer.GetGUIStackManager(); }
 	//Set by editor
 	public StartGamePopupGUI p_startGamePopupGUI;
 	public LevelCompletedGUI p_levelCompletedGUI;
@@ -591,14 +593,14 @@ public partial class PopupLayer : MonoBehaviour
 			// achievement is added to the manager.
 			if( mlg.elementType == LevelElement.eElementType.BOSS )
 			{
-				eAchievement achiID = AchievementController.GetBossAchievementIdByEpisodeId( mlg.levelSaveData.episode );
+				eAchievement achiID = AchievementController.GetBossAchievementIdByEpisodeId( mlg.levelSaveData.episodeId );
 				AchievementConf selAch = AchievementController.GetAchievementConfById( achiID );
 				PacmanManager.Instance.AddPacmanToManageById( selAch.rewardPacman );
 			}
 
 			if( mlg.elementType == LevelElement.eElementType.GOAL )
 			{
-				eAchievement achiID = AchievementController.GetGoalAchievementIdByEpisodeId( mlg.levelSaveData.episode );
+				eAchievement achiID = AchievementController.GetGoalAchievementIdByEpisodeId( mlg.levelSaveData.episodeId );
 				AchievementConf selAch = AchievementController.GetAchievementConfById( achiID );
 				PacmanManager.Instance.AddPacmanToManageById( selAch.rewardPacman );
 			}

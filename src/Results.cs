@@ -16,4 +16,13 @@ public class Results {
     public bool IsNeedToEndForce;
     public bool First3Star;
     public bool FirstCompleted;
+
+    public enum Result { Win, Lose }
+
+    /// <summary>
+    /// Whether the level was won or lost.
+    /// </summary>
+    public Result result;
+
+    public UnityEngine.Material resultEffectMat;
 }

@@ -53,6 +53,17 @@ public class StartGamePopupGUI : GUIPopup
 		}
 	}
 
+	/// <summary>
+	/// Fades the popup's buttons in and lets them take taps, or takes input away.
+	/// </summary>
+	public void FadeNGPButtonControll(bool fadeIn)
+	{
+		if (fadeIn)
+			StartCoroutine(FadeIn(null, null));
+		else
+			_inputEnabled = false;
+	}
+
 	private void InitLabels()
 	{ }
 

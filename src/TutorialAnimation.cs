@@ -168,4 +168,42 @@ public partial class TutorialAnimation : MonoBehaviour
 	protected void OnTutorialPlayed()
 	{
 	}
+
+	/// <summary>
+	/// The x position at xPercent of the screen's width.
+	/// </summary>
+	protected float _CalcX(float xPercent)
+	{
+		return Projection.WIDTH * xPercent / 100.0f;
+	}
+
+	protected System.Collections.IEnumerator PlayAnim_Pacman_Eat(PackedSprite eater, PackedSprite food, int slot, float delay = 0.0f)
+	{
+		yield break;
+	}
+
+	protected System.Collections.IEnumerator _PlayAnim_Ghost_Sleep(PackedSprite s, float delay, float xPercent, int row)
+	{
+		yield break;
+	}
+
+	protected System.Collections.IEnumerator _PlayAnim_Ghost_WakeUp(PackedSprite s, float delay, float xPercent, float duration, int row, float time)
+	{
+		yield break;
+	}
+
+	protected System.Collections.IEnumerator _PlayAnim_Ghost_Die(PackedSprite s, float delay, float fromPercent, float toPercent, float duration, int row)
+	{
+		yield break;
+	}
+
+	protected System.Collections.IEnumerator _PlayAnim_Ghost_Scared(PackedSprite s, float delay, int row, float duration)
+	{
+		yield break;
+	}
+
+	protected System.Collections.IEnumerator _PlayAnim_ExitDoor(PackedSprite s, float delay, Vector3 fromRotation, Vector3 toRotation, float duration, int row)
+	{
+		yield break;
+	}
 }

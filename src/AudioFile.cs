@@ -1,0 +1,7 @@
+/// <summary>
+/// A sound file the game plays, by name.
+/// </summary>
+public class AudioFile
+{
+	public string name;
+}

@@ -1,0 +1,9 @@
+namespace ServerCommunication
+{
+	/// <summary>
+	/// The game's connection to its back-end server.
+	/// </summary>
+	public class ClientComm
+	{
+	}
+}

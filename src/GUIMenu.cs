@@ -1,0 +1,6 @@
+/// <summary>
+/// Base of the full-screen menus.
+/// </summary>
+public class GUIMenu : GUIPopup
+{
+}

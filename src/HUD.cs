@@ -1,0 +1,8 @@
+using UnityEngine;
+
+/// <summary>
+/// The in-game display over the level.
+/// </summary>
+public class HUD : MonoBehaviour
+{
+}

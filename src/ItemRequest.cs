@@ -1,0 +1,7 @@
+/// <summary>
+/// A request for an item sent by a friend.
+/// </summary>
+public class ItemRequest
+{
+	public string friendId;
+}

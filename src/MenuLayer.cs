@@ -1,0 +1,8 @@
+using UnityEngine;
+
+/// <summary>
+/// The layer that holds the menu screens.
+/// </summary>
+public class MenuLayer : MonoBehaviour
+{
+}

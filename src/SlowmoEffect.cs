@@ -1,0 +1,8 @@
+using UnityEngine;
+
+/// <summary>
+/// The screen effect shown while time runs slow.
+/// </summary>
+public class SlowmoEffect : MonoBehaviour
+{
+}

@@ -1,0 +1,7 @@
+/// <summary>
+/// The in-app purchases of the store.
+/// </summary>
+public enum eIAP
+{
+	none
+}

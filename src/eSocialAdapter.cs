@@ -1,0 +1,7 @@
+/// <summary>
+/// The social networks the game signs in to.
+/// </summary>
+public enum eSocialAdapter
+{
+	facebook
+}

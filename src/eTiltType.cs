@@ -1,0 +1,8 @@
+/// <summary>
+/// How the player tilts the maze.
+/// </summary>
+public enum eTiltType
+{
+	gyroscope,
+	touch
+}

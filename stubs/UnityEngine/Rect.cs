@@ -1,0 +1,86 @@
+// Stand-in for Unity's Rect: an axis-aligned 2D rectangle (x, y, width, height) with Unity's min/max semantics.
+using System.Globalization;
+
+namespace UnityEngine
+{
+	public struct Rect
+	{
+		float m_X;
+		float m_Y;
+		float m_Width;
+		float m_Height;
+
+		public Rect(float x, float y, float width, float height)
+		{
+			m_X = x;
+			m_Y = y;
+			m_Width = width;
+			m_Height = height;
+		}
+
+		public float x { get => m_X; set => m_X = value; }
+		public float y { get => m_Y; set => m_Y = value; }
+		public float width { get => m_Width; set => m_Width = value; }
+		public float height { get => m_Height; set => m_Height = value; }
+
+		public float xMin
+		{
+			get => m_X;
+			set
+			{
+				float oldMax = xMax;
+				m_X = value;
+				m_Width = oldMax - m_X;
+			}
+		}
+
+		public float yMin
+		{
+			get => m_Y;
+			set
+			{
+				float oldMax = yMax;
+				m_Y = value;
+				m_Height = oldMax - m_Y;
+			}
+		}
+
+		public float xMax { get => m_X + m_Width; set => m_Width = value - m_X; }
+		public float yMax { get => m_Y + m_Height; set => m_Height = value - m_Y; }
+
+		public Vector2 position
+		{
+			get => new Vector2(m_X, m_Y);
+			set
+			{
+				m_X = value.x;
+				m_Y = value.y;
+			}
+		}
+
+		public Vector2 size
+		{
+			get => new Vector2(m_Width, m_Height);
+			set
+			{
+				m_Width = value.x;
+				m_Height = value.y;
+			}
+		}
+
+		public Vector2 center
+		{
+			get => new Vector2(m_X + m_Width / 2f, m_Y + m_Height / 2f);
+			set
+			{
+				m_X = value.x - m_Width / 2f;
+				m_Y = value.y - m_Height / 2f;
+			}
+		}
+
+		public bool Contains(Vector2 point) => point.x >= xMin && point.x < xMax && point.y >= yMin && point.y < yMax;
+		public bool Contains(Vector3 point) => point.x >= xMin && point.x < xMax && point.y >= yMin && point.y < yMax;
+
+		public override string ToString() => string.Format(CultureInfo.InvariantCulture, "(x:{0:F2}, y:{1:F2}, width:{2:F2}, height:{3:F2})", m_X, m_Y, m_Width, m_Height);
+	}
+}
