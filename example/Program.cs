@@ -56,7 +56,7 @@ public static class Example
 		return log;
 	}
 
-	static Character MakeCharacter( Vector3 position )
+	public static Character MakeCharacter( Vector3 position )
 	{
 		GameObject go = new GameObject( "PacMan" );
 		go.transform.position = position;
@@ -79,7 +79,7 @@ public static class Example
 		return c;
 	}
 
-	static T MakeElement<T>( string name, int iid, Vector3 position ) where T : LevelElement
+	public static T MakeElement<T>( string name, int iid, Vector3 position ) where T : LevelElement
 	{
 		GameObject go = new GameObject( name );
 		go.transform.position = position;
@@ -89,7 +89,7 @@ public static class Example
 		return element;
 	}
 
-	static T Child<T>( GameObject parent, string name ) where T : Component
+	public static T Child<T>( GameObject parent, string name ) where T : Component
 	{
 		GameObject child = new GameObject( name );
 		child.transform.parent = parent.transform;
