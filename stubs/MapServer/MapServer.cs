@@ -1,6 +1,6 @@
 // MapServer: a stand-in for the game's level server, which cannot be had here. It keeps maps
 // (levels) and their ratings in memory only (every start begins empty, ids from 1) and listens
-// on loopback (127.0.0.1) only.
+// on loopback only (127.0.0.1, also named localhost).
 // Start it: cd stubs/MapServer && dotnet run -- [port]   (port: first argument, else
 // MAP_SERVER_PORT, else 8080). In a test, new Server(0) picks a free port; Url says which.
 //   POST /maps               {field: value, ...} -> [newId], or [] when "data" is missing or ""
@@ -52,6 +52,7 @@ namespace MapServer
 			}
 			Url = "http://127.0.0.1:" + port + "/";
 			listener.Prefixes.Add(Url);
+			listener.Prefixes.Add("http://localhost:" + port + "/"); // the client's default address names localhost
 			listener.Start();
 			new Thread(Loop) { IsBackground = true }.Start();
 		}
