@@ -39,9 +39,9 @@ public class Backgrounds : MonoBehaviour
     {
         System.Action<GameObject, GameObject> fixPosition = delegate (GameObject go, GameObject pos)
         {
-            // Ghosts are parented here but take the marker's local position, so the markers must
-            // share this frame.
-            go.transform.parent = transform;
+            // Ghosts join their marker's parent, where the episode update looks for them, at the
+            // marker's local position.
+            go.transform.parent = pos.transform.parent;
             go.transform.localPosition = pos.transform.localPosition;
         };
 

@@ -11,7 +11,8 @@ public class EyeAnim : MonoBehaviour {
 	
 	private float 			_speed;
 	private float 			_waitingTime;
-	private float actualT;
+	// Starts below 0, so the first frame restarts at a random point with a random speed.
+	private float actualT = -1f;
 	private float sign = 1;
 	private float elapsedWaitingTime = 0;
 		

@@ -7,6 +7,8 @@ public class SocialUserEventsGUI : MonoBehaviour
 	public PackedSprite ps_panel_bgr;
 	public UIScrollList socialuserevent_scr_list;
 	public SocialUserEventItemGUI p_SocialUserEventItemGUI;
+	public UIButtonMessage btn_open;
+	public UIButtonMessage btn_close;
 
 
 	private List<SocialPlayerEvent> _socialUserEvents;
@@ -49,6 +51,8 @@ public class SocialUserEventsGUI : MonoBehaviour
 
 	public void InitButtons()
 	{
+		btn_open.Input += OnBtn_Open_Input;
+		btn_close.Input += OnBtn_Close_Input;
 	}
 
 	private void ReInitButtons()

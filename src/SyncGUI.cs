@@ -17,8 +17,15 @@ public class SyncGUI : MonoBehaviour
 	{
 	}
 
+	/// <summary>
+	/// Records the state and shows only its part, the child named after it.
+	/// </summary>
 	public void Refresh(eType type)
-	{ }
+	{
+		_type = type;
+		foreach (eType part in System.Enum.GetValues(typeof(eType)))
+			transform.Find(part.ToString()).gameObject.SetActive(part == _type);
+	}
 
 	private void OnBtn_Syncronizing_Input(ref POINTER_INFO ptr)
 	{
