@@ -626,7 +626,7 @@ public partial class PopupLayer : MonoBehaviour
 		Vector3 pos = gameObject.transform.position;
 
 		// Loaded from Resources on every call and never tracked, so repeated calls stack warnings.
-		GUIInfo gui = (GUIInfo)Instantiate( Resources.Load( "_GUI/Prefabs/NoInternetConnectionWarning" ), new Vector3( pos.x, pos.y, ++ACTUAL_Z ), Quaternion.Euler( Vector3.zero ) );
+		GUIInfo gui = (GUIInfo)Instantiate( Resources.Load( "_GUI/Prefabs/NoInternetConnectionWarning", typeof( GUIInfo ) ), new Vector3( pos.x, pos.y, ++ACTUAL_Z ), Quaternion.Euler( Vector3.zero ) );
 		gui.transform.parent = transform;
 	}
 	

@@ -19,7 +19,7 @@ public class SaveMePopupGUI : GUIPopup
 	float			_elapsedTime;
 	bool			_isFirstCherry = true;
 	float			texRot;
-	bool			isInputEnabled;
+	bool			isInputEnabled { get { return _inputEnabled; } set { _inputEnabled = value; } }
 	
 	bool			_isEnded = false;
 	
@@ -49,7 +49,7 @@ public class SaveMePopupGUI : GUIPopup
 		
 		StartCoroutine( FadeIn( "popup_savemepopap_anim_01",  "popup_savemepopap_anim_03" ) );
 		
-		audio_endcounter = (AudioSource)GameObject.FindGameObjectWithTag( "SoundManager" ).GetComponent( "endCounter" );
+		audio_endcounter = (AudioSource)GameObject.FindGameObjectWithTag( "SoundManager" ).transform.Find( "endCounter" ).GetComponent( "AudioSource" );
 		audio_endcounter.Play();
 	}
 	

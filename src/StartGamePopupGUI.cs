@@ -113,20 +113,6 @@ public class StartGamePopupGUI : GUIPopup
 				}
 				else
 				{
-					// Players not found in the Facebook lobby are skipped, so friends can be
-					// shorter than FriendsScore.
-					friends = new SocialPlayerCollection(_levelSaveData.FriendsScore.Count);
-					foreach (SocialLevelScore score in _levelSaveData.FriendsScore)
-					{
-						SocialPlayer player = FacebookLobbyManager.instance.GetPlayerById(score.PlayerID);
-						if (player != null)
-						{
-							friends.Add(player);
-						}
-					}
-				}
-				if (friends != null && friends.Count > 0)
-				{
 					// Sort by time
 					Comparison<SocialLevelScore> comparison = delegate(SocialLevelScore o1, SocialLevelScore o2)
 					{
@@ -144,9 +130,24 @@ public class StartGamePopupGUI : GUIPopup
 						}
 					};
 
-					// Sorts the saved list in place by ascending Time, so the fastest is first.
+					// Sorts the saved list in place by ascending Time, so the fastest is first. It is
+					// sorted before the players are looked up, so each row's player matches its score.
 					_levelSaveData.FriendsScore.Sort(comparison);
 
+					// Players not found in the Facebook lobby are skipped, so friends can be
+					// shorter than FriendsScore.
+					friends = new SocialPlayerCollection(_levelSaveData.FriendsScore.Count);
+					foreach (SocialLevelScore score in _levelSaveData.FriendsScore)
+					{
+						SocialPlayer player = FacebookLobbyManager.instance.GetPlayerById(score.PlayerID);
+						if (player != null)
+						{
+							friends.Add(player);
+						}
+					}
+				}
+				if (friends != null && friends.Count > 0)
+				{
 					// count is capped at 2 and the loop runs up to count inclusive, so at most
 					// three rows show. For example, five scores give rows 0 to 2.
 					int count = Mathf.Min(_levelSaveData.FriendsScore.Count, 2);

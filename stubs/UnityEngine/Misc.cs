@@ -151,7 +151,8 @@ namespace UnityEngine
 		public static Object Load( string path ) { return Load( path, typeof( Object ) ); }
 
 		/// <summary>
-		/// Returns what was registered under the path; missing art (a texture, clip or material)
+		/// Returns what was registered under the path (asked for a component type, that component
+		/// of a registered prefab); missing art (a texture, clip or material)
 		/// comes back as a blank placeholder, anything else missing as null.
 		/// </summary>
 		public static Object Load( string path, Type type )
@@ -159,6 +160,8 @@ namespace UnityEngine
 			Object found;
 			if( assets.TryGetValue( path, out found ) && type.IsInstanceOfType( found ) )
 				return found;
+			if( found is GameObject && typeof( Component ).IsAssignableFrom( type ) )
+				return ( (GameObject)found ).GetComponent( type );
 			if( type == typeof( Texture2D ) || type == typeof( Texture ) || type == typeof( AudioClip ) || type == typeof( Material ) )
 			{
 				Object blank = (Object)Activator.CreateInstance( type == typeof( Texture ) ? typeof( Texture2D ) : type );
