@@ -116,7 +116,7 @@ public class AnimatedElement : MonoBehaviour
 			{
 				// Horizontal travel compares the negated x with the bounds. Direction 1 therefore
 				// moves toward the negative world x axis in terms of the bound checks.
-				transform.parent.position += new Vector3(speed * direction * 0.01f, 0, 0);
+				transform.parent.position += new Vector3(speed * direction * -0.01f, 0, 0);
 
 				Vector3 startPos = new Vector3(transform.parent.position.x, transform.parent.position.y, transform.parent.position.z);
 				// Blocks are placed 1.5 units below the parent, then offset by their own grid
@@ -154,7 +154,7 @@ public class AnimatedElement : MonoBehaviour
 			{
 				// Vertical motion uses the opposite sign to horizontal, and its bounds are checked
 				// against y directly, without negating it.
-				transform.parent.position += new Vector3(0, speed * direction * -0.01f, 0);
+				transform.parent.position += new Vector3(0, speed * direction * 0.01f, 0);
 
 				Vector3 startPos = new Vector3(transform.parent.position.x, transform.parent.position.y, transform.parent.position.z);
 				startPos.y -= 1.5f;

@@ -80,10 +80,11 @@ public class Drako : LevelElement
 		if (fireRate != 0)
 			_actualFireRateTime += Time.deltaTime;
 		
-		// A new _Fire coroutine starts every frame until _Fire resets the timer 0.4 s later, so
-		// several shots can be queued.
+		// One _Fire coroutine a shot: the timer restarts with it, and _Fire restarts it again when
+		// the bullet leaves 0.4 s later.
 		if (_actualFireRateTime >= fireRate && firedirection != eFireDirection.none)
 		{
+			_actualFireRateTime = 0;
 			StartCoroutine(_Fire());
 		}
 	}

@@ -134,7 +134,8 @@ namespace UnityEngine
 				return null;
 			Coroutine c = new Coroutine( this, routine, methodName );
 			coroutines.Add( c );
-			c.Step();
+			// As in Unity, an exception in the first run is logged, not thrown at the caller.
+			Player.Guard( () => { try { c.Step(); } catch { c.done = true; throw; } } );
 			return c;
 		}
 

@@ -113,7 +113,7 @@ namespace UnityEngine
 		/// <summary>
 		/// As in Unity, an exception in one script's message is logged and the frame goes on.
 		/// </summary>
-		static void Guard( Action action )
+		internal static void Guard( Action action )
 		{
 			try
 			{
