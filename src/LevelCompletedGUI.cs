@@ -65,7 +65,9 @@ public class LevelCompletedGUI : GUIPopup
 	public void
 	Init(Results results)
 	{					
-		characters = new List<Transform> ();
+		characters = new List<Transform> () { Character_Friend_PacMan, Character_Friend_Ordinary, Character_Friend_Fat,
+			Character_Friend_GlowMan, Character_Friend_Magnet, Character_Friend_PetitPac, Character_Friend_Strong,
+			Character_Friend_Ghost, Character_Friend_Rubber };
 
 		this.lastPositions = new List<float>();
 		this.characterSigns = new List<bool>();		

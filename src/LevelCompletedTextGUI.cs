@@ -62,6 +62,9 @@ public class LevelCompletedTextGUI : GUIPopup
 
 		pacman.GetComponent<LevelCompletedTextGUI_ch>().SetAction(OnSceneCollide);
 		ghost.GetComponent<LevelCompletedTextGUI_ch>().SetAction(OnSceneCollide);
+		foreach(LevelCompletedTextGUI_ch pellet in GetComponentsInChildren<LevelCompletedTextGUI_ch>(true))
+			if(pellet.type == LevelCompletedTextGUI_ch.eType.pellet)
+				pellet.SetAction(OnSceneCollide);
 	}
 
 	private void
