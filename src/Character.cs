@@ -848,6 +848,7 @@ public class Character : LevelElement
 		yield return new WaitForSeconds(0.3f);
 		
 		dizzyDuration += potion.duration;
+		isDizzy = true;
 
 		// remove dizzy-potion.
 		potion.PlayPickupAnim();

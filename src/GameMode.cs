@@ -362,7 +362,7 @@ public class GameMode : MonoBehaviour
 	}
 
     /// <summary>
-    /// Starts every element of the level; its characters are the active ones.
+    /// Starts every element of the level and makes it live; its characters are the active ones.
     /// </summary>
     private void InitLevel()
     {
@@ -370,6 +370,7 @@ public class GameMode : MonoBehaviour
         foreach (LevelElement le in _level.elements)
         {
             le.Init();
+            le.SetLive(true);
             if (le is Character)
                 Level.activeCharacters.Add((Character)le);
         }
