@@ -3,5 +3,4 @@
 /// </summary>
 public class AudioFile
 {
-	public string name;
 }

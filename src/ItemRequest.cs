@@ -3,5 +3,4 @@
 /// </summary>
 public class ItemRequest
 {
-	public string friendId;
 }

@@ -6,8 +6,5 @@ public class LevelMission
 {
 	public enum eLevelMission
 	{
-		none
 	}
-
-	public eLevelMission type;
 }

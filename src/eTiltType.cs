@@ -3,6 +3,5 @@
 /// </summary>
 public enum eTiltType
 {
-	gyroscope,
-	touch
+	gyroscope
 }

@@ -32,7 +32,6 @@ public class PackedSprite : MonoBehaviour, IUIObject
 	public bool isButton;
 
 	public Vector2 Size { get { return new Vector2( width, height ); } }
-	public float x { get { return transform.localPosition.x; } }
 	public float y { get { return transform.localPosition.y; } }
 	public float z { get { return transform.localPosition.z; } }
 
@@ -97,15 +96,12 @@ public class UIScrollList : MonoBehaviour
 
 public class UITextField : MonoBehaviour, IUIObject, IKeyFocusable
 {
-	public string text = "";
 }
 
 public class UIRadioBtn : MonoBehaviour, IUIObject
 {
-	public bool Value;
 }
 
 public class UIStateToggleBtn : MonoBehaviour, IUIObject
 {
-	public int StateNum;
 }

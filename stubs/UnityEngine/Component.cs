@@ -1,5 +1,5 @@
 // Stand-in for Unity's Component, Behaviour and MonoBehaviour: the shortcut properties, enabled,
-// coroutines and Invoke.
+// coroutines.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -35,8 +35,6 @@ namespace UnityEngine
 		public T[] GetComponentsInChildren<T>( bool includeInactive = false ) where T : class { return owner.GetComponentsInChildren<T>( includeInactive ); }
 		public void SendMessage( string methodName ) { owner.SendMessage( methodName ); }
 		public void SendMessage( string methodName, object value ) { owner.SendMessage( methodName, value ); }
-		public void BroadcastMessage( string methodName, object value = null ) { owner.BroadcastMessage( methodName, value ); }
-		public bool CompareTag( string t ) { return owner.tag == t; }
 
 		public Rigidbody rigidbody { get { return owner.rigidbody; } }
 		public Collider collider { get { return owner.collider; } }
@@ -126,8 +124,6 @@ namespace UnityEngine
 			return routine is IEnumerator ? Begin( (IEnumerator)routine, methodName ) : null;
 		}
 
-		public Coroutine StartCoroutine_Auto( IEnumerator routine ) { return StartCoroutine( routine ); }
-
 		Coroutine Begin( IEnumerator routine, string methodName )
 		{
 			if( routine == null || !gameObject.activeInHierarchy )
@@ -146,55 +142,18 @@ namespace UnityEngine
 					c.done = true;
 		}
 
-		public void StopCoroutine( IEnumerator routine )
-		{
-			foreach( Coroutine c in coroutines )
-				if( c.stack.Contains( routine ) )
-					c.done = true;
-		}
-
-		public void StopCoroutine( Coroutine routine )
-		{
-			if( routine != null )
-				routine.done = true;
-		}
-
 		public void StopAllCoroutines()
 		{
 			foreach( Coroutine c in coroutines )
 				c.done = true;
 		}
 
-		public void Invoke( string methodName, float time )
-		{
-			StartCoroutine( InvokeLater( methodName, time, -1 ) );
-		}
-
-		public void InvokeRepeating( string methodName, float time, float repeatRate )
-		{
-			StartCoroutine( InvokeLater( methodName, time, repeatRate ) );
-		}
-
-		IEnumerator InvokeLater( string methodName, float time, float repeatRate )
-		{
-			yield return new WaitForSeconds( time );
-			do
-			{
-				Player.Call( this, methodName, null );
-				yield return repeatRate > 0 ? new WaitForSeconds( repeatRate ) : null;
-			} while( repeatRate > 0 );
-		}
-
 		/// <summary>
-		/// Cancels every pending Invoke of this behaviour.
+		/// Cancels the pending Invoke calls; the stand-in has no Invoke, so none is ever pending.
 		/// </summary>
 		public void CancelInvoke()
 		{
-			foreach( Coroutine c in coroutines )
-				if( c.stack.Count > 0 && c.methodName == null && c.stack.ToArray()[c.stack.Count - 1].GetType().Name.Contains( "InvokeLater" ) )
-					c.done = true;
 		}
 
-		public static void print( object message ) { Debug.Log( message ); }
 	}
 }

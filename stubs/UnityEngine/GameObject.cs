@@ -19,7 +19,6 @@ namespace UnityEngine
 
 		public string tag = "Untagged";
 		public int layer;
-		public bool isStatic;
 
 		public GameObject() : this( "New Game Object" ) { }
 
@@ -156,15 +155,6 @@ namespace UnityEngine
 					Player.Call( c, methodName, value );
 		}
 
-		public void BroadcastMessage( string methodName, object value = null )
-		{
-			SendMessage( methodName, value );
-			foreach( Transform child in _transform.children.ToArray() )
-				child.gameObject.BroadcastMessage( methodName, value );
-		}
-
-		public bool CompareTag( string t ) { return tag == t; }
-
 		public static GameObject FindGameObjectWithTag( string tag )
 		{
 			foreach( GameObject go in Player.Scene )
@@ -174,11 +164,6 @@ namespace UnityEngine
 		}
 
 		public static GameObject FindWithTag( string tag ) { return FindGameObjectWithTag( tag ); }
-
-		public static GameObject[] FindGameObjectsWithTag( string tag )
-		{
-			return Player.Scene.FindAll( go => go.tag == tag && go.activeInHierarchy ).ToArray();
-		}
 
 		public static GameObject Find( string name )
 		{

@@ -30,7 +30,6 @@ namespace UnityEngine
 		public Color color = Color.white;
 		public Texture mainTexture;
 		public Vector2 mainTextureOffset;
-		public Vector2 mainTextureScale = new Vector2( 1, 1 );
 		public Shader shader;
 		[NonSerialized] readonly Dictionary<string, object> properties = new Dictionary<string, object>();
 
@@ -44,12 +43,9 @@ namespace UnityEngine
 			properties[name + "_offset"] = offset;
 		}
 
-		public Vector2 GetTextureOffset( string name ) { return name == "_MainTex" ? mainTextureOffset : (Vector2)Get( name + "_offset", Vector2.zero ); }
 		public void SetFloat( string name, float value ) { properties[name] = value; }
 		public float GetFloat( string name ) { return (float)Get( name, 0.0f ); }
 		public void SetColor( string name, Color value ) { if( name == "_Color" ) color = value; properties[name] = value; }
-		public Color GetColor( string name ) { return name == "_Color" ? color : (Color)Get( name, Color.white ); }
-		public void SetTexture( string name, Texture value ) { if( name == "_MainTex" ) mainTexture = value; properties[name] = value; }
 
 		object Get( string name, object fallback ) { object v; return properties.TryGetValue( name, out v ) ? v : fallback; }
 	}
@@ -80,7 +76,6 @@ namespace UnityEngine
 	public class LineRenderer : Renderer
 	{
 		public float startWidth, endWidth;
-		public bool useWorldSpace = true;
 		public List<Vector3> positions = new List<Vector3>();
 
 		public void SetWidth( float start, float end ) { startWidth = start; endWidth = end; }
@@ -91,19 +86,12 @@ namespace UnityEngine
 	public class Camera : Behaviour
 	{
 		public static Camera main;
-		public float orthographicSize = 5;
-		public float fieldOfView = 60;
-		public bool orthographic;
-		public RenderTexture targetTexture;
 	}
 
 	public class AudioClip : Object
 	{
 		public float length = 1.0f;
-		public int frequency = 44100;
-		public int samples { get { return (int)( length * frequency ); } }
 
-		public static AudioClip Create( string name, float length ) { return new AudioClip { name = name, length = length }; }
 	}
 
 	public class AudioSource : Behaviour
@@ -112,7 +100,6 @@ namespace UnityEngine
 		public float volume = 1.0f;
 		public float pitch = 1.0f;
 		public bool loop;
-		public bool mute;
 		public bool playOnAwake = true;
 		public bool ignoreListenerVolume;
 		/// <summary>How many times Play was called.</summary>
@@ -140,7 +127,6 @@ namespace UnityEngine
 			playCount++;
 		}
 
-		public void PlayOneShot( AudioClip oneShot ) { playCount++; }
 		public void Stop() { playing = paused = false; }
 		public void Pause() { paused = true; }
 	}
@@ -156,7 +142,6 @@ namespace UnityEngine
 		public float speed = 1.0f;
 		public float time;
 		public float length = 1.0f;
-		public float weight;
 		public bool enabled;
 		public AnimationClip clip;
 		internal float startedAt;
@@ -258,8 +243,6 @@ namespace UnityEngine
 		public float startSize = 1.0f;
 		public Color startColor = Color.white;
 		public float startLifetime = 5.0f;
-		public float startSpeed = 5.0f;
-		public float emissionRate = 10.0f;
 		public bool loop = true;
 		public bool playOnAwake = true;
 		/// <summary>How many times Play was called.</summary>
@@ -267,19 +250,16 @@ namespace UnityEngine
 		bool playing;
 
 		public bool isPlaying { get { return playing; } }
-		public bool isStopped { get { return !playing; } }
 
 		public void Play() { playing = true; playCount++; }
 		public void Stop() { playing = false; }
 		public void Pause() { playing = false; }
 		public void Clear() { }
-		public void Emit( int count ) { }
 	}
 
 	public class Light : Behaviour
 	{
 		public Color color = Color.white;
-		public float intensity = 1.0f;
 		public float range = 10.0f;
 	}
 }

@@ -14,13 +14,11 @@ namespace UnityEngine
 		public static float timeScale = 1.0f;
 		public static float realtimeSinceStartup;
 		public static float timeSinceLevelLoad;
-		public static float unscaledDeltaTime;
 		public static int frameCount;
 
 		internal static void Advance( float dt )
 		{
 			frameCount++;
-			unscaledDeltaTime = dt;
 			deltaTime = dt * timeScale;
 			time += deltaTime;
 			timeSinceLevelLoad += deltaTime;
@@ -29,7 +27,7 @@ namespace UnityEngine
 
 		internal static void Reset()
 		{
-			deltaTime = time = realtimeSinceStartup = timeSinceLevelLoad = unscaledDeltaTime = 0;
+			deltaTime = time = realtimeSinceStartup = timeSinceLevelLoad = 0;
 			fixedDeltaTime = 0.02f;
 			timeScale = 1.0f;
 			frameCount = 0;
@@ -41,7 +39,6 @@ namespace UnityEngine
 		static readonly Dictionary<KeyCode, int> keysDown = new Dictionary<KeyCode, int>();
 		static readonly Dictionary<string, float> axes = new Dictionary<string, float>();
 		static readonly Dictionary<int, int> buttonsDown = new Dictionary<int, int>();
-		public static Vector3 mousePosition;
 
 		/// <summary>host: holds a key down from the next frame on, or releases it.</summary>
 		public static void SetKey( KeyCode key, bool down )
@@ -62,8 +59,6 @@ namespace UnityEngine
 		public static bool GetKeyDown( KeyCode key ) { int f; return keysDown.TryGetValue( key, out f ) && f == Time.frameCount; }
 		public static float GetAxis( string name ) { float v; return axes.TryGetValue( name, out v ) ? v : 0.0f; }
 		public static bool GetMouseButtonDown( int button ) { int f; return buttonsDown.TryGetValue( button, out f ) && f == Time.frameCount; }
-		public static bool GetMouseButton( int button ) { return GetMouseButtonDown( button ); }
-		public static int touchCount { get { return 0; } }
 
 		internal static void EndFrame()
 		{
@@ -92,7 +87,6 @@ namespace UnityEngine
 		public static string loadedLevelName = "";
 		/// <summary>host: the platform the game believes it runs on.</summary>
 		public static RuntimePlatform platform = RuntimePlatform.LinuxPlayer;
-		public static bool isEditor;
 		/// <summary>Set once Quit has been called.</summary>
 		public static bool quitRequested;
 		/// <summary>The last address OpenURL was given.</summary>
@@ -116,7 +110,6 @@ namespace UnityEngine
 		/// <summary>How many times the device was asked to vibrate.</summary>
 		public static int vibrations;
 		public static void Vibrate() { vibrations++; }
-		public static void StartActivityIndicator() { }
 		public static void StopActivityIndicator() { }
 	}
 
@@ -180,12 +173,8 @@ namespace UnityEngine
 
 		public static string GetString( string key, string defaultValue = "" ) { object v; return prefs.TryGetValue( key, out v ) && v is string ? (string)v : defaultValue; }
 		public static void SetString( string key, string value ) { prefs[key] = value; }
-		public static int GetInt( string key, int defaultValue = 0 ) { object v; return prefs.TryGetValue( key, out v ) && v is int ? (int)v : defaultValue; }
-		public static void SetInt( string key, int value ) { prefs[key] = value; }
 		public static float GetFloat( string key, float defaultValue = 0 ) { object v; return prefs.TryGetValue( key, out v ) && v is float ? (float)v : defaultValue; }
 		public static void SetFloat( string key, float value ) { prefs[key] = value; }
-		public static bool HasKey( string key ) { return prefs.ContainsKey( key ); }
-		public static void DeleteKey( string key ) { prefs.Remove( key ); }
 		public static void DeleteAll() { prefs.Clear(); }
 		public static void Save() { }
 	}

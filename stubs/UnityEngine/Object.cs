@@ -77,12 +77,6 @@ namespace UnityEngine
 				Player.ScheduleDestroy( obj, t );
 		}
 
-		public static void DestroyImmediate( Object obj )
-		{
-			if( obj != null )
-				Player.DestroyNow( obj );
-		}
-
 		public static void DontDestroyOnLoad( Object obj ) { }
 
 		public static Object FindObjectOfType( Type type )

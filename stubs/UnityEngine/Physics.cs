@@ -47,10 +47,6 @@ namespace UnityEngine
 			}
 		}
 
-		public void AddForce( float x, float y, float z ) { AddForce( new Vector3( x, y, z ) ); }
-
-		public void MovePosition( Vector3 p ) { position = p; }
-
 		internal void Integrate( float dt )
 		{
 			if( !isKinematic )
@@ -184,13 +180,6 @@ namespace UnityEngine
 			return layerName != null && layers.TryGetValue( layerName, out layer ) ? layer : -1;
 		}
 
-		public static string LayerToName( int layer )
-		{
-			foreach( KeyValuePair<string, int> pair in layers )
-				if( pair.Value == layer )
-					return pair.Key;
-			return "";
-		}
 	}
 
 	public static class Physics

@@ -42,8 +42,6 @@ namespace UnityEngine
 
 		static float Div( float a, float b ) { return b == 0 ? a : a / b; }
 
-		public Transform root { get { return _parent == null ? this : _parent.root; } }
-
 		public Vector3 position
 		{
 			get { return _parent == null ? localPosition : _parent.TransformPoint( localPosition ); }
@@ -90,17 +88,10 @@ namespace UnityEngine
 			return new Vector3( Div( v.x, localScale.x ), Div( v.y, localScale.y ), Div( v.z, localScale.z ) );
 		}
 
-		public Vector3 TransformDirection( Vector3 d ) { return rotation * d; }
 		public Vector3 InverseTransformDirection( Vector3 d ) { return Quaternion.Inverse( rotation ) * d; }
 
 		public void Rotate( float x, float y, float z ) { Rotate( new Vector3( x, y, z ) ); }
 		public void Rotate( Vector3 eulers ) { localRotation = localRotation * Quaternion.Euler( eulers ); }
-
-		public void Translate( Vector3 v ) { position += rotation * v; }
-		public void Translate( float x, float y, float z ) { Translate( new Vector3( x, y, z ) ); }
-
-		public void LookAt( Vector3 worldPosition ) { rotation = Quaternion.LookRotation( worldPosition - position ); }
-		public void LookAt( Transform target ) { LookAt( target.position ); }
 
 		public int childCount { get { return children.Count; } }
 		public Transform GetChild( int index ) { return children[index]; }
@@ -118,20 +109,6 @@ namespace UnityEngine
 		}
 
 		public Transform FindChild( string name ) { return Find( name ); }
-
-		public bool IsChildOf( Transform p )
-		{
-			for( Transform t = this; t != null; t = t._parent )
-				if( t == p )
-					return true;
-			return false;
-		}
-
-		public void DetachChildren()
-		{
-			foreach( Transform c in children.ToArray() )
-				c.parent = null;
-		}
 
 		public IEnumerator GetEnumerator() { return children.ToArray().GetEnumerator(); }
 	}

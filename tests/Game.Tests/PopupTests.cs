@@ -130,7 +130,7 @@ public class PopupTests
 		Player.Run( 0.1f );
 		s = In<StartGamePopupGUI>( layer );
 		Assert.Equal( new[] { "10.00 Cy", "20.00 Me", "30.00 Bea" }, s.GetComponentsInChildren<LevelCompletedFriendGUI>().Select( r => r.score_lbl.text + " " + r.name_lbl.text ) );
-		Assert.Equal( 56, s.panel_1.x );
+		Assert.Equal( 56, s.panel_1.transform.localPosition.x );
 		Assert.True( s._inputEnabled && !s.go_star_comp_1.activeSelf && s.go_friends_comp.activeSelf );
 
 		layer.CloseStartGamePopupGUI();
@@ -143,7 +143,7 @@ public class PopupTests
 		Player.Step();
 		s = In<StartGamePopupGUI>( layer );
 		Assert.False( s.go_friends_comp.activeSelf );
-		Assert.Equal( 76, s.panel_1.x );
+		Assert.Equal( 76, s.panel_1.transform.localPosition.x );
 	}
 
 	[Fact]
