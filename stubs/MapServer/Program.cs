@@ -1,3 +1,4 @@
+// Stand-in for the game's level server: starts MapServer.Server on the port given (see MapServer.cs).
 using System;
 using System.Threading;
 
