@@ -30,8 +30,6 @@ public class Block : MonoBehaviour
 	public void ChangeState( bool open )
 	{
 		KeyDoor door = isKeyDoor;
-		if( door == null )
-			return;
 		door.isOpen = open;
 		if( door.colliderContainer != null )
 			door.colliderContainer.SetActive( !open );

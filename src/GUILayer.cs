@@ -11,7 +11,6 @@ public class GUILayer : MonoBehaviour
 {
 	public enum eType
 	{
-		none,
 		quit
 	}
 
