@@ -439,6 +439,7 @@ public class Character : LevelElement
 		// if it is blokka, wait?
 		if (iid == (int)Master.CharacterType.Blokka)
 		{
+			live = false;
 			if (MediaManager.Instance.audioSources.ContainsKey(popIndex))
 			{
 				AudioSource aso = MediaManager.Instance.audioSources[popIndex];
@@ -447,6 +448,8 @@ public class Character : LevelElement
 					gameObject.SetActive(false);
 				}));
 			}
+			else
+				gameObject.SetActive(false);
 		}
 		else
 			gameObject.SetActive(false);
@@ -667,10 +670,8 @@ public class Character : LevelElement
 		if (Data.Instance.challengedLevel != null)
 		{
 			// Completed challenge names are stored in PlayerPrefs as one comma-terminated string.
-			// Contains is a substring match, so a name that sits inside another stored name counts
-			// as already completed.
 			string completed = PlayerPrefs.GetString(Data.kChallengeCompleted);
-			if (!completed.Contains(Data.Instance.challengedLevel.name))
+			if (!("," + completed).Contains("," + Data.Instance.challengedLevel.name + ","))
 			{
 				completed += Data.Instance.challengedLevel.name;
 				completed += ",";

@@ -112,7 +112,7 @@ public class Drako : LevelElement
 			((GameObject)Instantiate(Resources.Load(Ext.AssetBundleName(Master.level, "LaserRoot")))).transform;
 		db.transform.parent = db.smoke_prefab.transform;
 		db.InitDirection(this.transform.localRotation);
-		db.transform.localRotation = this.transform.localRotation;
+		db.transform.rotation = this.transform.rotation;
 		db.transform.Rotate(0, 0, 0);
 
 

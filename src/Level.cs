@@ -257,6 +257,8 @@ public partial class Level : MonoBehaviour {
 		// The element type is copied explicitly onto the new instance after it is instantiated.
 		c.GetComponent<Character>().type = Game.singleton.character.type;
 		Game.singleton.character = c.GetComponent<Character>();
+		Game.singleton.character.Init();
+		Game.singleton.character.SetLive( true );
 		Game.singleton.SetCameraTarget( Game.singleton.character.transform, true );
 
 		// This pairs with the removal in ReplayStart, so each replay cycle leaves the character in

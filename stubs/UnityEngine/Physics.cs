@@ -1,6 +1,7 @@
 // Stand-in for Unity's physics: rigidbodies integrate velocity, forces, gravity and drag; colliders
 // are plain spheres and axis-aligned boxes; trigger contacts send OnTriggerEnter/OnTriggerExit when
-// bounds start or stop overlapping; OverlapSphere and Raycast test the live colliders. No solver.
+// bounds start or stop overlapping, and OnTriggerStay on each later step while they overlap;
+// OverlapSphere and Raycast test the live colliders. No solver.
 using System;
 using System.Collections.Generic;
 
@@ -209,7 +210,7 @@ namespace UnityEngine
 
 		/// <summary>
 		/// One physics step: moves the rigidbodies, then sends trigger messages for contacts
-		/// that began or ended. A contact needs a trigger and a rigidbody on either side.
+		/// that began, lasted or ended. A contact needs a trigger and a rigidbody on either side.
 		/// </summary>
 		internal static void Simulate( float dt )
 		{
@@ -234,6 +235,11 @@ namespace UnityEngine
 					contacts.Add( pair );
 					Notify( pair.Key, pair.Value, "OnTriggerEnter" );
 					Notify( pair.Value, pair.Key, "OnTriggerEnter" );
+				}
+				else
+				{
+					Notify( pair.Key, pair.Value, "OnTriggerStay" );
+					Notify( pair.Value, pair.Key, "OnTriggerStay" );
 				}
 			foreach( KeyValuePair<Collider, Collider> pair in new List<KeyValuePair<Collider, Collider>>( contacts ) )
 				if( !now.Contains( pair ) )

@@ -40,7 +40,9 @@ public class CharacterTests
 	public void CharactersMoveUpTheLevelAndDieLeavingIt()
 	{
 		Scene.Reset();
+		Scene.Make<MediaManager>( "Media" );
 		Character a = Pac( 4 ), b = Pac( 8 );
+		b.iid = (int)Master.CharacterType.Blokka;
 		List<LevelElement> died = new List<LevelElement>();
 		a.OnDie += died.Add;
 		b.OnDie += died.Add;
@@ -167,8 +169,12 @@ public class CharacterTests
 		editor.extendTimeLimitSprite = Scene.Child<PackedSprite>( editor, "Extend" );
 		editor.playTimeLimit_Count = 100;
 		Character a = Pac( 4 ), b = Pac( 8 );
-		PacDot late = At<PacDot>( 1, 14 );
-		Scene.StartLevel( Lsd(), 3, 5, a, b, At<PacDot>( 2, 3 ), At<PacDot>( 1, 4.5f ), late );
+		PacDot late = At<PacDot>( 1, 14 ), pulled = At<PacDot>( 1, 4, 1.5f );
+		pulled.gameObject.layer = 8;
+		BoxCollider floor = Scene.Make<BoxCollider>( "Floor" );
+		floor.isTrigger = true;
+		floor.size = Vector3.one * 100;
+		Scene.StartLevel( Lsd(), 3, 5, a, b, At<PacDot>( 2, 3 ), At<PacDot>( 1, 4.5f ), late, pulled );
 
 		Input.SetAxis( "Vertical", 1 );
 		Player.Run( 2 );
@@ -178,7 +184,8 @@ public class CharacterTests
 		editor.isTapTimeExtended = false;
 		Player.Run( 6 );
 		Assert.Equal( 98, editor.playTimeLimit_Count );
-		Assert.False( late.gameObject.activeSelf || editor.isTapTimeExtended );
+		Assert.False( late.gameObject.activeSelf || editor.isTapTimeExtended || pulled.gameObject.activeSelf );
+		Assert.True( pulled.animatePacDotToMain && a.audio.clip.name == "Sounds/magnet" && a.audio.playCount == 1 );
 	}
 
 	[Fact]
@@ -211,6 +218,7 @@ public class CharacterTests
 	{
 		Scene.Reset();
 		Scene.Make<MediaManager>( "Media" );
+		PlayerPrefs.SetString( Data.kChallengeCompleted, "L10," );
 		Character a = Pac( 4 ), b = Pac( 8 );
 		Block[] blocks = new Block[2];
 		for( int i = 0; i < 2; i++ )
@@ -229,7 +237,7 @@ public class CharacterTests
 		Assert.True( blocks[1] == null && blocks[0] != null );
 		Player.Run( 6 );
 		Assert.False( a.gameObject.activeSelf || b.gameObject.activeSelf );
-		Assert.Equal( "L1,", PlayerPrefs.GetString( Data.kChallengeCompleted ) );
+		Assert.Equal( "L10,L1,", PlayerPrefs.GetString( Data.kChallengeCompleted ) );
 		Assert.Equal( new[] { "L1" }, Data.Instance.completedLevels );
 	}
 

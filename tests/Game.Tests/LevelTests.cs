@@ -158,10 +158,10 @@ public class LevelTests
 		bullet.AddComponent<BoxCollider>().isTrigger = true;
 		bullet.GetComponent<DrakoBullet>().smoke_prefab = Add<MeshRenderer>( bullet.transform ).gameObject;
 		Drako drako = El<Drako>( "Drako" ), idle = El<Drako>( "Idle", 50 );
-		drako.LoadHashtable( Ht( "firerate", "1" ) );
+		drako.LoadHashtable( Ht( "angle", "180", "firerate", "1" ) );
 		idle.LoadHashtable( Ht( "angle", "90", "firerate", "1" ) );
 		Assert.Equal( 270, idle.transform.eulerAngles.y, 1 );
-		Character pac = Example.MakeCharacter( new Vector3( -8, 0, 0 ) );
+		Character pac = Example.MakeCharacter( new Vector3( 6, 0, 0 ) );
 		StartLevel( null, drako, idle, pac );
 		drako.SetFireDirection( Drako.eFireDirection.left );
 
@@ -170,7 +170,7 @@ public class LevelTests
 		Player.Run( 0.4f );
 		DrakoBullet shot = Object.FindObjectOfType<DrakoBullet>();
 		Player.Run( 0.3f );
-		Assert.True( shot.transform.position.x < -8 && shot.transform.position.z == 0 && !pac.gameObject.activeSelf );
+		Assert.True( shot.transform.position.x > 6 && Mathf.Abs( shot.transform.position.z ) < 0.01f && !pac.gameObject.activeSelf );
 		Player.Run( 1.8f );
 		Assert.True( Object.FindObjectsOfType( typeof( DrakoBullet ) ).Length == 2 && idle.transform.childCount == 0 );
 	}
@@ -256,7 +256,7 @@ public class LevelTests
 	{
 		Scene.Reset();
 		Character pac = Example.MakeCharacter( Vector3.one );
-		Resources.Register( "Level/Character_Friend_PacMan", Example.MakeCharacter( Vector3.zero ).gameObject );
+		Resources.Register( "Level/Character_Friend_PacMan", Player.Prefab( Example.MakeCharacter( Vector3.zero ).gameObject ) );
 		Key k0 = El<Key>( "K0" );
 		k0.sprites = new List<PackedSprite>();
 		k0.colliderContainer = Add<BoxCollider>( k0 ).gameObject;
@@ -281,6 +281,10 @@ public class LevelTests
 		Assert.True( fresh != pac && fresh.type == pac.type && game.cameraTarget == fresh.transform );
 		Assert.Equal( new List<Character> { fresh }, Level.activeCharacters );
 		Assert.True( k0.colliderContainer.activeSelf && !k1.colliderContainer.activeSelf );
+		Input.SetAxis( "Vertical", 1 );
+		Player.Run( 1 );
+		Input.SetAxis( "Vertical", 0 );
+		Assert.True( fresh.transform.position.z > 1 );
 	}
 
 	[Fact]
