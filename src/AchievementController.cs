@@ -6,9 +6,27 @@ using System.Collections.Generic;
 public class AchievementController
 {
 	/// <summary>
-	/// The achievements' settings, from the game's data.
+	/// The achievements' settings, shipped with the game: the character each one rewards.
 	/// </summary>
-	public static List<AchievementConf> achievements = new List<AchievementConf>();
+	public static List<AchievementConf> achievements = new List<AchievementConf>
+	{
+		new AchievementConf { id = eAchievement.boss_episode_1, rewardPacman = (int)Master.CharacterType.Glowman },
+		new AchievementConf { id = eAchievement.boss_episode_2, rewardPacman = (int)Master.CharacterType.Pookaloo },
+		new AchievementConf { id = eAchievement.boss_episode_3, rewardPacman = (int)Master.CharacterType.Blokka },
+		new AchievementConf { id = eAchievement.boss_episode_4, rewardPacman = (int)Master.CharacterType.Glowman },
+		new AchievementConf { id = eAchievement.boss_episode_5, rewardPacman = (int)Master.CharacterType.Pookaloo },
+		new AchievementConf { id = eAchievement.boss_episode_6, rewardPacman = (int)Master.CharacterType.Blokka },
+		new AchievementConf { id = eAchievement.boss_episode_7, rewardPacman = (int)Master.CharacterType.Glowman },
+		new AchievementConf { id = eAchievement.boss_episode_8, rewardPacman = (int)Master.CharacterType.Pookaloo },
+		new AchievementConf { id = eAchievement.goal_episode_1, rewardPacman = (int)Master.CharacterType.Pookaloo },
+		new AchievementConf { id = eAchievement.goal_episode_2, rewardPacman = (int)Master.CharacterType.Blokka },
+		new AchievementConf { id = eAchievement.goal_episode_3, rewardPacman = (int)Master.CharacterType.Glowman },
+		new AchievementConf { id = eAchievement.goal_episode_4, rewardPacman = (int)Master.CharacterType.Pookaloo },
+		new AchievementConf { id = eAchievement.goal_episode_5, rewardPacman = (int)Master.CharacterType.Blokka },
+		new AchievementConf { id = eAchievement.goal_episode_6, rewardPacman = (int)Master.CharacterType.Glowman },
+		new AchievementConf { id = eAchievement.goal_episode_7, rewardPacman = (int)Master.CharacterType.Pookaloo },
+		new AchievementConf { id = eAchievement.goal_episode_8, rewardPacman = (int)Master.CharacterType.Blokka }
+	};
 
 	public static eAchievement GetBossAchievementIdByEpisodeId( Episode.eID episode )
 	{

@@ -134,7 +134,7 @@ public class Backgrounds : MonoBehaviour
                     // Reads thresholds[i + 1], so each checkpoint needs one more threshold than
                     // there are tiles.
                     var threshold = themeCheckpoints[j - 1].thresholds[i + 1];
-                    var myTempThreshold = mapTiles[i].transform.position.y;
+                    var myTempThreshold = list[i].transform.position.y;
                     // With t at 0 or below no saturation is set.
                     if (t <= 0)
                         continue;

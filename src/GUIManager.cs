@@ -39,9 +39,10 @@ public class GUIManager : MonoBehaviour
 	} // end ShowGUIPopup()
 
 	/// <summary>
-	/// Closes the current GUI and shows the one before it, or the given one when there is none.
+	/// Closes the current GUI and shows the one before it, or the given menu, set up, when there is
+	/// none.
 	/// </summary>
-	public void ShowPrevGUIPopup( GUIPopup fallback )
+	public void ShowPrevGUIPopup( MainMenuGUI fallback )
 	{
 		if( current != null )
 			Destroy( current.gameObject );
@@ -49,6 +50,7 @@ public class GUIManager : MonoBehaviour
 		if( previous.Count == 0 )
 		{
 			ShowGUIPopup( fallback );
+			( (MainMenuGUI)current ).Init();
 			return;
 		}
 		current = previous[previous.Count - 1];

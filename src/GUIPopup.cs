@@ -10,6 +10,11 @@ public class GUIPopup : GUILayer
 	/// Handlers in derived popups check this before acting on taps.
 	/// </summary>
 	public bool _inputEnabled;
+
+	/// <summary>
+	/// Set once a fade-out begins, so a fade-in that ends after it leaves input off.
+	/// </summary>
+	bool _isFadingOut;
 	
 	public GameObject blackBGPrefab;
 	public GameObject blockBGPrefab;
@@ -31,12 +36,14 @@ public class GUIPopup : GUILayer
 	}
 
 	/// <summary>
-	/// Plays the popup's appear clips, waits for them, then lets it take input.
+	/// Plays the popup's appear clips, waits for them, then lets it take input unless it is
+	/// fading out.
 	/// </summary>
 	protected IEnumerator FadeIn( string animBgr, string animComps )
 	{
 		yield return StartCoroutine( PlayClips( animBgr, animComps ) );
-		EnableInput();
+		if( !_isFadingOut )
+			EnableInput();
 	}
 
 	/// <summary>
@@ -45,6 +52,7 @@ public class GUIPopup : GUILayer
 	protected IEnumerator FadeOut( string animBgr, string animComps, System.Action onDone )
 	{
 		_inputEnabled = false;
+		_isFadingOut = true;
 		yield return StartCoroutine( PlayClips( animBgr, animComps ) );
 		onDone();
 	}

@@ -98,8 +98,8 @@ public class LevelFailedTextGUI : GUIPopup
 		if(DataHolder.Data.vibration == LevelCompletedGUI_ch.eVibration.enabled)
 			Handheld.Vibrate();
 		
-		StartCoroutine(LoseLiveAfterDelay());
-		StartCoroutine(HideLabelsAfterDelay());
+		StartCoroutine("LoseLiveAfterDelay");
+		StartCoroutine("HideLabelsAfterDelay");
 
 		//sound		
 		_audioFailed = GetComponent<AudioSource>();

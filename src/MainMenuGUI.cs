@@ -41,7 +41,7 @@ public class MainMenuGUI : GUIMenu
 	}
 
 	/// <summary>
-	/// Clones a new SyncGUI on each call and shows the given state on it.
+	/// Clones a new SyncGUI on each call and shows the given state on it for 2.7 seconds.
 	/// </summary>
 	public void
 	RefreshSyncGUI(SyncGUI.eType type)
@@ -49,6 +49,7 @@ public class MainMenuGUI : GUIMenu
 		syncGUI = p_syncGUI.Clone <SyncGUI>(ui.Get<Transform>("MainMenu_SyncGUI"));
 		syncGUI.Init();
 		syncGUI.Refresh(type);
+		Destroy(syncGUI.gameObject, 2.7f);
 	}
 	
 	private void

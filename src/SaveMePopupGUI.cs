@@ -49,7 +49,8 @@ public class SaveMePopupGUI : GUIPopup
 		
 		StartCoroutine( FadeIn( "popup_savemepopap_anim_01",  "popup_savemepopap_anim_03" ) );
 		
-		audio_endcounter = (AudioSource)GameObject.FindGameObjectWithTag( "SoundManager" ).transform.Find( "endCounter" ).GetComponent( "AudioSource" );
+		// Each offer plays its own copy of the SoundManager's end counter, which closing destroys.
+		audio_endcounter = (AudioSource)Instantiate( GameObject.FindGameObjectWithTag( "SoundManager" ).transform.Find( "endCounter" ).GetComponent( "AudioSource" ) );
 		audio_endcounter.Play();
 	}
 	

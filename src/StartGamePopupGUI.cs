@@ -134,8 +134,8 @@ public class StartGamePopupGUI : GUIPopup
 					// sorted before the players are looked up, so each row's player matches its score.
 					_levelSaveData.FriendsScore.Sort(comparison);
 
-					// Players not found in the Facebook lobby are skipped, so friends can be
-					// shorter than FriendsScore.
+					// Players not found in the Facebook lobby are skipped, so each row looks up
+					// its player's own score.
 					friends = new SocialPlayerCollection(_levelSaveData.FriendsScore.Count);
 					foreach (SocialLevelScore score in _levelSaveData.FriendsScore)
 					{
@@ -159,13 +159,14 @@ public class StartGamePopupGUI : GUIPopup
 						{
 							continue;
 						}
+						SocialLevelScore friendScore = _levelSaveData.FriendsScore.Find(s => s.PlayerID == friends[index].id);
 						LevelCompletedFriendGUI item = Instantiate(p_levelCompletedFriendGUI) as LevelCompletedFriendGUI;
 						item.Init(friends[index]);
-						item.score_lbl.text = scores.PrepareFriendScore(_levelSaveData.FriendsScore[i]);
+						item.score_lbl.text = scores.PrepareFriendScore(friendScore);
 						friends_scr_list.AddItem(item.gameObject);
 						// The flag is true for i equal to FriendsScore.Count when the own score
 						// was just added, otherwise for row 2.
-						item.showStarsScore(_levelSaveData.FriendsScore[i], (i == (hasMyScore ? _levelSaveData.FriendsScore.Count : 2)));
+						item.showStarsScore(friendScore, (i == (hasMyScore ? _levelSaveData.FriendsScore.Count : 2)));
 						item.SetMatsColor();
 						StartCoroutine(RendererYield(item));
 					}

@@ -65,7 +65,7 @@ public class LevelEndTests
 		Scene.Reset();
 		Scene.Make<SoundHolder>( "Sounds" ).clip_pacjump = new AudioClip();
 		GUIManager gm = Scene.Make<GUIManager>( "GUIManager" );
-		gm.p_MainMenuGUI = Player.Prefab( Scene.Make<MainMenuGUI>( "MainMenu" ) );
+		gm.p_MainMenuGUI = Player.Prefab( MenuTests.Menu() );
 		gm.p_MainMenuFacebookGUI = Player.Prefab( Scene.Make<GUIPopup>( "Facebook" ) );
 		LevelCompletedGUI p = Scene.Make<LevelCompletedGUI>( "LevelCompleted" );
 		Fill( p );
@@ -227,6 +227,8 @@ public class LevelEndTests
 
 		Input.Click();
 		Player.Step();
+		Player.Run( 1.5f );
+		Assert.True( f.Get<UILabel>( "Text" ).renderer.enabled );
 		Press( f, button, "Menu_Button", "Restart_Button" );
 		Assert.Equal( tapped, state() + " " + Master.simulationState + " " + DataHolder.Data.last_level_id + " " + Application.loadedLevelName + " " + Lives.state + " " + Played( "button_click" ) );
 	}

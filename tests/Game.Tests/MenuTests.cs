@@ -27,21 +27,9 @@ public class MenuTests
 		button.OnInput( ref ptr );
 	}
 
-	/// <summary>
-	/// The menu scene: the GUI manager with its popup prefabs, and the main menu shown and set up.
-	/// Episode 1 is unlocked, episode 2 costs 10 coins.
-	/// </summary>
-	static MainMenuGUI MakeMenu( out GUIManager manager )
+	/// <summary>The main menu with its labels, buttons and sync display.</summary>
+	internal static MainMenuGUI Menu()
 	{
-		manager = Scene.Make<GUIManager>( "GUIManager" );
-		manager.p_MainMenuGUI = Prefab<MainMenuGUI>( "MainMenu" );
-		manager.p_MainMenuFacebookGUI = Prefab<GUIPopup>( "Facebook" );
-		manager.p_StoreGUI = Prefab<GUIPopup>( "Store" );
-		manager.p_EpisodeGUI = Prefab<GUIPopup>( "Episode" );
-		manager.p_AndroidExitGUI = Prefab<GUIPopup>( "AndroidExit" );
-		manager.p_MessageBoxShort = Prefab<GUIMessageBoxShort>( "MessageBox" );
-		Scene.Child<UIButtonMessage>( manager.p_MessageBoxShort, "Button_First" );
-
 		MainMenuGUI menu = Scene.Make<MainMenuGUI>( "MainMenu" );
 		foreach( string name in new[] { "Button_Play_Outline", "Button_Play_Text", "Copyright_Header" } )
 			Scene.Child<UILabel>( menu, name );
@@ -51,7 +39,25 @@ public class MenuTests
 		menu.p_syncGUI = Prefab<SyncGUI>( "Sync" );
 		foreach( string state in new[] { "syncronizing", "success", "failed" } )
 			Node( menu.p_syncGUI, state );
+		return menu;
+	}
 
+	/// <summary>
+	/// The menu scene: the GUI manager with its popup prefabs, and the main menu shown and set up.
+	/// Episode 1 is unlocked, episode 2 costs 10 coins.
+	/// </summary>
+	static MainMenuGUI MakeMenu( out GUIManager manager )
+	{
+		manager = Scene.Make<GUIManager>( "GUIManager" );
+		manager.p_MainMenuGUI = Player.Prefab( Menu() );
+		manager.p_MainMenuFacebookGUI = Prefab<GUIPopup>( "Facebook" );
+		manager.p_StoreGUI = Prefab<GUIPopup>( "Store" );
+		manager.p_EpisodeGUI = Prefab<GUIPopup>( "Episode" );
+		manager.p_AndroidExitGUI = Prefab<GUIPopup>( "AndroidExit" );
+		manager.p_MessageBoxShort = Prefab<GUIMessageBoxShort>( "MessageBox" );
+		Scene.Child<UIButtonMessage>( manager.p_MessageBoxShort, "Button_First" );
+
+		MainMenuGUI menu = Menu();
 		for( int i = 1; i <= 2; i++ )
 			Data.Instance.episodes.Add( new Episode( (Episode.eID)i, null, null, null, 0, 0 ) { unlocked = i == 1, cost = 10 } );
 		manager.ShowGUIPopup( menu );
@@ -90,7 +96,13 @@ public class MenuTests
 		Assert.True( shown.Find( "failed" ).gameObject.activeSelf );
 		Assert.False( shown.Find( "syncronizing" ).gameObject.activeSelf );
 		Assert.False( shown.Find( "success" ).gameObject.activeSelf );
+		Player.Run( 3 );
+		Assert.Equal( 0, holder.childCount );
 
+		// Back with no earlier popup shows the menu anew, set up.
+		menu.OnBackButton();
+		menu = (MainMenuGUI)manager.GetCurrentGUIPopup();
+		Assert.Equal( "Key_0063", menu.Get<UILabel>( "Button_Play_Text" ).Text );
 		Tap( menu.Get<UIButtonMessage>( "Button_Play" ), POINTER_INFO.INPUT_EVENT.PRESS );
 		Assert.Equal( "", Application.loadedLevelName );
 		Tap( menu.Get<UIButtonMessage>( "Button_Play" ) );
@@ -223,7 +235,7 @@ public class MenuTests
 		}
 		for( int i = 0; i < 8; i++ )
 			Scene.Child<Animation>( map.episodeObjects[0].transform, "Anim" + i ).AddClip( new AnimationClip(), "ghost_" + ( i - 2 ) );
-		map.mapTiles = new List<VertexColorer> { Scene.Make<VertexColorer>( "Tile0" ), Scene.Make<VertexColorer>( "Tile1", new Vector3( 0, 10, 0 ) ) };
+		map.mapTiles = new List<VertexColorer> { Scene.Make<VertexColorer>( "Tile0", new Vector3( 0, 10, 0 ) ), Scene.Make<VertexColorer>( "Tile1" ) };
 		map.t = 0.5f;
 		Data.Instance.activeEpisode = 3;
 		Player.Step();
@@ -241,8 +253,8 @@ public class MenuTests
 		}
 		for( int e = 0; e < 4; e++ )
 			Assert.Equal( e == 2, map.episodeObjects[e].activeSelf );
-		Assert.Equal( 15f, map.mapTiles[0].saturation );
-		Assert.Equal( 35f, map.mapTiles[1].saturation );
+		Assert.Equal( 35f, map.mapTiles[0].saturation );
+		Assert.Equal( 15f, map.mapTiles[1].saturation );
 		for( int i = 0; i < 8; i++ )
 			Assert.Equal( i >= 5, map.episodeObjects[0].transform.GetChild( i ).animation.IsPlaying( "ghost_" + ( i - 2 ) ) );
 	}

@@ -88,7 +88,6 @@ public class PopupTests
 		MapGUI map = Scene.Make<MapGUI>( "Map" );
 		layer.p_MapGUINewPacPopup = Prefab<MapGUINewPacPopup>( "NewPac" );
 		PacmanManager.Instance = new PacmanManager();
-		AchievementController.achievements = new[] { new AchievementConf { id = eAchievement.boss_episode_2, rewardPacman = 7 }, new AchievementConf { id = eAchievement.goal_episode_2, rewardPacman = 9 } }.ToList();
 		MapLevelGUI mlg = Scene.Make<MapLevelGUI>( "Level" );
 		mlg.levelSaveData = new LevelSaveData { episodeId = Episode.eID.episode_2 };
 		mlg.elementType = LevelElement.eElementType.BOSS;
@@ -96,9 +95,10 @@ public class PopupTests
 		layer.ShowMapGUINewPacPopup( mlg );
 		layer.DestroyMapGUINewPacPopup();
 		mlg.elementType = LevelElement.eElementType.GOAL;
+		mlg.levelSaveData.episodeId = Episode.eID.episode_3;
 		Player.Step();
 		layer.ShowMapGUINewPacPopup( mlg );
-		Assert.Equal( new[] { 7, 9 }, PacmanManager.Instance.managedPacmans );
+		Assert.Equal( new[] { (int)Master.CharacterType.Pookaloo, (int)Master.CharacterType.Glowman }, PacmanManager.Instance.managedPacmans );
 		Assert.True( map._inputEnabled );
 	}
 
@@ -126,7 +126,7 @@ public class PopupTests
 		row.name_lbl = Scene.Child<TextMesh>( row, "Name" );
 		SocialManager social = Scene.Make<SocialManager>( "Social" );
 		social.SignIn( new SocialPlayer( "1", "Me" ), new SocialPlayer( "2", "Bea" ), new SocialPlayer( "3", "Cy" ), new SocialPlayer( "4", "Dan" ) );
-		layer.ShowStartGamePopupGUI( Scores( "2", 30f, "3", 10f, "1", 20f, "4", 40f ) );
+		layer.ShowStartGamePopupGUI( Scores( "2", 30f, "3", 10f, "99", 15f, "1", 20f, "4", 40f ) );
 		Player.Run( 0.1f );
 		s = In<StartGamePopupGUI>( layer );
 		Assert.Equal( new[] { "10.00 Cy", "20.00 Me", "30.00 Bea" }, s.GetComponentsInChildren<LevelCompletedFriendGUI>().Select( r => r.score_lbl.text + " " + r.name_lbl.text ) );
@@ -223,6 +223,7 @@ public class PopupTests
 	}
 
 	static int rescued, ended;
+	static Character dead;
 
 	/// <summary>The save-me popup (cherry button, end counter sound) shown for a dead character.</summary>
 	static SaveMePopupGUI SaveMe( int cherries )
@@ -237,10 +238,15 @@ public class PopupTests
 		rescue.costLabel = Scene.Child<TextMesh>( rescue, "Cost" );
 		Scene.Child<AudioSource>( new GameObject( "Sound" ) { tag = "SoundManager" }.transform, "endCounter" );
 		CloudSaveController.GetPlayerNetworkData().saveData.cherry = cherries;
-		Character c = Example.MakeCharacter( Vector3.zero );
-		c.gameObject.SetActive( false );
-		( (GUIBattle_AM)GUILayer.GetGUIStackManager()[0] ).ShowSaveMePopupGUI( c, delegate() { rescued++; }, delegate() { ended++; }, Vector3.zero );
+		dead = Example.MakeCharacter( Vector3.zero );
+		dead.gameObject.SetActive( false );
+		Offer();
 		return In<SaveMePopupGUI>( layer );
+	}
+
+	static void Offer()
+	{
+		( (GUIBattle_AM)GUILayer.GetGUIStackManager()[0] ).ShowSaveMePopupGUI( dead, delegate() { rescued++; }, delegate() { ended++; }, Vector3.zero );
 	}
 
 	[Fact]
@@ -249,6 +255,7 @@ public class PopupTests
 		Scene.Reset();
 		SaveMePopupGUI s = SaveMe( 4 );
 		AudioSource counter = In<AudioSource>( GameObject.FindGameObjectWithTag( "SoundManager" ).transform );
+		System.Func<int> counting = () => Object.FindObjectsOfType( typeof( AudioSource ) ).Count( a => a.name == "endCounter(Clone)" && ( (AudioSource)a ).isPlaying );
 		Assert.Equal( "5", s.Get<TextMesh>( "Cost" ).text );
 		Player.Run( 0.1f );
 		Tap( s, "Btn_Rescue" );
@@ -256,7 +263,7 @@ public class PopupTests
 		Tap( s, "Btn_Rescue" );
 		SaveMePopupGUI offer = s.transform.parent.GetComponentsInChildren<SaveMePopupGUI>().Last();
 		Assert.Equal( new Vector3( 510, 354, 0 ), offer.transform.position );
-		Assert.Equal( 2, counter.playCount );
+		Assert.True( counting() == 2 && counter.playCount == 0 );
 
 		CloudSaveController.GetPlayerNetworkData().saveData.cherry = 5;
 		Tap( s, "Btn_Rescue" );
@@ -265,8 +272,25 @@ public class PopupTests
 		Assert.True( rescued == 1 && ended == 0 && Time.timeScale == 0.05f );
 		Player.Run( 15, 0.5f );
 		Assert.True( rescued == 1 && ended == 1 );
-		s.transform.parent.GetComponent<PopupLayer>().CloseSaveMePopupGUI();
+		PopupLayer layer = s.transform.parent.GetComponent<PopupLayer>();
+		layer.CloseSaveMePopupGUI();
 		Player.Step();
-		Assert.True( offer == null && counter == null && s != null );
+		Assert.True( offer == null && counter != null && s != null && counting() == 1 );
+
+		// A later offer fades in; a choice tapped during the fade-in runs once.
+		foreach( string clip in new[] { "popup_savemepopap_anim_01", "popup_savemepopap_anim_03" } )
+			layer.p_SaveMePopupGUI.animation.AddClip( new AnimationClip(), clip );
+		CloudSaveController.GetPlayerNetworkData().saveData.cherry = 7;
+		Offer();
+		offer = s.transform.parent.GetComponentsInChildren<SaveMePopupGUI>().Last();
+		Player.Run( 10, 0.5f );
+		Tap( offer, "Btn_Rescue" );
+		Player.Run( 50, 0.5f );
+		Tap( offer, "Btn_Rescue" );
+		Player.Run( 50, 0.5f );
+		Assert.True( rescued == 2 && counting() == 2 );
+		layer.CloseSaveMePopupGUI();
+		Player.Step();
+		Assert.True( offer == null && counting() == 1 );
 	}
 }
