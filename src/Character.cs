@@ -231,11 +231,11 @@ public class Character : LevelElement
 		{
 			// Magnet sound fades toward its target level. The source is stopped once its volume
 			// falls to 0.01 or less.
-			audio_magnet.volume = Mathf.Clamp(audio_magnet.volume + Mathf.Abs(audio_magnet.volume - 0.5f) * Time.deltaTime, 0, audio_magnet.volume);
+			audio_magnet.volume = Mathf.Clamp(audio_magnet.volume + Mathf.Abs(audio_magnet.volume - 0.5f) * Time.deltaTime, 0, 1);
 		}
 		else
 		{
-			audio_magnet.volume = Mathf.Clamp(audio_magnet.volume - Mathf.Abs(audio_magnet.volume - 0.1f) * Time.deltaTime, audio_magnet.volume, 1);
+			audio_magnet.volume = Mathf.Clamp(audio_magnet.volume - Mathf.Abs(audio_magnet.volume - 0.1f) * Time.deltaTime, 0, 1);
 		}
 
 		if (audio_magnet.volume <= 0.01f)
@@ -399,7 +399,7 @@ public class Character : LevelElement
 		startEscape = true;
 		rigidbody.velocity = new Vector3(0, 0, 0);
 		if (Application.loadedLevelName == Master.PROLOGUE_INGAME_SCENE ||
-			Data.Instance.challengedLevel.isPrologue == true) {
+			(Data.Instance.challengedLevel != null && Data.Instance.challengedLevel.isPrologue == true)) {
 			if (MediaManager.Instance != null && MediaManager.Instance.enableSoundEffect == true) {
 				Pooka pooka = this as Pooka;
 				if (pooka == null) {
@@ -420,6 +420,7 @@ public class Character : LevelElement
 		if (startEscape) return;
 		if (live == false) return;
 		if (shieldActiveTime > 0.0f) return;
+		live = false;
 
 		int popIndex = 0;
 
@@ -439,8 +440,7 @@ public class Character : LevelElement
 		// if it is blokka, wait?
 		if (iid == (int)Master.CharacterType.Blokka)
 		{
-			live = false;
-			if (MediaManager.Instance.audioSources.ContainsKey(popIndex))
+			if (startExplode && MediaManager.Instance.audioSources.ContainsKey(popIndex))
 			{
 				AudioSource aso = MediaManager.Instance.audioSources[popIndex];
 				
@@ -515,6 +515,7 @@ public class Character : LevelElement
 		
 		rigidbody.drag = minDrag;
 		isColliding = true;
+		last_collision = Time.time;
 		if (audio != null && audio.isPlaying == false && audio.enabled == true) 
 		{
 			// Impact volume is relative speed / 15. For example, a 7.5 unit/s hit plays at 0.5
@@ -576,7 +577,8 @@ public class Character : LevelElement
 		if (le != null)
 			OnCollision(le, rigidbody.velocity);
 
-		enteredColliders.Add(col);
+		if (enteredColliders.Contains(col) == false)
+			enteredColliders.Add(col);
 	}
 
 	private void OnTriggerStay(Collider col) 
@@ -648,7 +650,7 @@ public class Character : LevelElement
 				block.rigidbody.isKinematic = false;
 				block.rigidbody.velocity = new Vector3(direction.x * 4f, Random.Range(4, 16), direction.z * 4f);
 				block.collider.isTrigger = true;
-				Destroy(block, 4f);
+				Destroy(block.gameObject, 4f);
 			}
 			
 			yield return new WaitForSeconds(0.025f);
@@ -697,7 +699,7 @@ public class Character : LevelElement
 			block.rigidbody.isKinematic = false;
 			block.rigidbody.velocity = new Vector3(direction.x * 4f, Random.Range(4, 16), direction.z * 4f);
 			block.collider.isTrigger = true;
-			Destroy(block, 4f);
+			Destroy(block.gameObject, 4f);
 		}
 	}
 

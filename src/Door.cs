@@ -184,7 +184,7 @@ public class Door : LevelElement
 			// 커튼이 차단한 후 딩령 소리.
 			if (2 <= t && t < 3)
 			{
-				if (_isOpen)
+				if (!_isOpen)
 				{
 					shine.SetActive(false);
 					if (MediaManager.Instance != null)

@@ -81,8 +81,8 @@ public class Drako : LevelElement
 			_actualFireRateTime += Time.deltaTime;
 		
 		// One _Fire coroutine a shot: the timer restarts with it, and _Fire restarts it again when
-		// the bullet leaves 0.4 s later.
-		if (_actualFireRateTime >= fireRate && firedirection != eFireDirection.none)
+		// the bullet leaves 0.4 s later. A fire rate of 0 never fires.
+		if (fireRate != 0 && _actualFireRateTime >= fireRate && firedirection != eFireDirection.none)
 		{
 			_actualFireRateTime = 0;
 			StartCoroutine(_Fire());

@@ -30,9 +30,8 @@ public class ImpacktDisk : LevelElement
 		Material spark2Material = spark2.transform.GetChild(0).renderer.material;
 		
 		float t = 0;
-		// Random.Range with integer arguments excludes the upper bound, so sparkDir is -1 or 0.
-		// When it is 0 the sparks do not spin.
-		int sparkDir = Random.Range(-1, 1);
+		// Random.Range with integer arguments excludes the upper bound, so sparkDir is -1 or 1.
+		int sparkDir = Random.Range(0, 2) * 2 - 1;
 		while (t < 1) 
 		{
 			// The fade takes 0.2 s, because t goes up by 5 per second.
@@ -46,11 +45,11 @@ public class ImpacktDisk : LevelElement
 			color2.a = 1 - t;
 			spark2Material.color = color2;
 
-			// The sparks follow the disk's local position, applied as a world position.
+			// The sparks follow the disk's position.
 			spark1.transform.position = new Vector3(
-				this.transform.localPosition.x,
-				this.transform.localPosition.y,
-				this.transform.localPosition.z);
+				this.transform.position.x,
+				this.transform.position.y,
+				this.transform.position.z);
 
 			spark1.transform.localRotation = Quaternion.Euler(
 				spark1.transform.localRotation.eulerAngles.x,
@@ -58,9 +57,9 @@ public class ImpacktDisk : LevelElement
 				spark1.transform.localRotation.eulerAngles.z + sparkDir * 360 * 2 * Time.deltaTime);
 			
 			spark2.transform.position = new Vector3(
-				this.transform.localPosition.x,
-				this.transform.localPosition.y,
-				this.transform.localPosition.z);
+				this.transform.position.x,
+				this.transform.position.y,
+				this.transform.position.z);
 
 			spark2.transform.localRotation = Quaternion.Euler(
 				spark2.transform.localRotation.eulerAngles.x,

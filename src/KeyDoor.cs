@@ -124,20 +124,19 @@ public class KeyDoor : LevelElement
 		
 		bats.Stop();
 		
+		float startTime = Time.time;
 		float endTime = Time.time + 0.5f;
 		
 		while (true)
 		{
-			// The arguments to this lerp are the time values, not a 0 to 1 fraction.
+			// The bats grow and the darknesses shrink over the 0.5 s.
 			bats.startSize = MathUtil.Lerp(0f, 1f, 
-			                               Time.time, endTime);
+			                               Time.time - startTime, endTime - startTime);
 			
 			foreach (Darkness darkness in originalDarknesses)
 			{
-				// Time.time / endTime is close to 1 for the whole run, so the darkness shrinks
-				// almost immediately.
 				darkness.transform.localScale = Vector3.Lerp(Vector3.one, Vector3.zero, 
-				                                             Time.time / endTime);
+				                                             (Time.time - startTime) / (endTime - startTime));
 			}
 
 			if (Time.time >= endTime)

@@ -218,7 +218,7 @@ public class Laser : LevelElement
 				
 				if (spark != null)
 				{
-					spark.SetActive(false);
+					Destroy(spark);
 				}
 				
 				int spark_index = Random.Range(0, sparks.Length);
@@ -320,7 +320,7 @@ public class Laser : LevelElement
 						{
 							if (spark != null)
 							{
-								spark.SetActive(false);
+								Destroy(spark);
 							}
 							spark = null;
 							
@@ -333,7 +333,7 @@ public class Laser : LevelElement
 
 			yield return new WaitForSeconds(Time.fixedDeltaTime);
 			// When sound is turned off or the laser is out of view, the loop restarts itself.
-			if ((MediaManager.Instance.enableSound == false && audio_laserloop.enabled == true) ||
+			if ((MediaManager.Instance != null && MediaManager.Instance.enableSound == false && audio_laserloop.enabled == true) ||
 			    ObjectPopManager.Instance.CheckAbleCanSee(gameObject, 144) == false)
 			{
 				lifeTime = 0;

@@ -29,10 +29,9 @@ public partial class Level : MonoBehaviour {
 	public int pacRescue;
 
 	/// <summary>
-	/// This is a static readonly value fixed at zero, so anything scaled by it also comes out as
-	/// zero.
+	/// The side of a block in world units: grid coordinates times 4.
 	/// </summary>
-	public static readonly int blockSize = 0;
+	public static readonly int blockSize = 4;
 	public Transform blockContainer;
 	public List<List<Block>> rows;
 	public List<AnimatedElement> animatedElements;

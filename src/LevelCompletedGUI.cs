@@ -248,8 +248,8 @@ public class LevelCompletedGUI : GUIPopup
 						// gives 4, clamped to 3.
 						float needPitch = Mathf.Clamp(clipLength / needLength, this.audio_pacjump.pitch, 3);
 
-						// Each fast repeat makes a new child GameObject under the character;
-						// nothing here removes it.
+						// Each fast repeat makes a new child GameObject under the character,
+						// removed once its sound has played.
 						GameObject go_pitch = new GameObject();
 						go_pitch.name = "CharacterSound_Pitch1";
 						go_pitch.transform.parent = character;
@@ -261,6 +261,7 @@ public class LevelCompletedGUI : GUIPopup
 						_audioPitch.clip = this.audio_pacjump.clip;
 						_audioPitch.pitch = needPitch;
 						_audioPitch.Play();
+						Destroy(go_pitch, clipLength / needPitch);
 					}
 					else
 					{
@@ -341,8 +342,8 @@ public class LevelCompletedGUI : GUIPopup
 	}
 	
 	/// <summary>
-	/// Hides the large star and destroys the small star animations and all fireworks. Any coroutine
-	/// that uses these lists afterwards will find the objects destroyed.
+	/// Hides the large star and destroys the small star animations and all fireworks. The firework
+	/// lists are emptied, so a later fireworks run finds none.
 	/// </summary>
 	private void
 	DestroyStars()
@@ -357,6 +358,8 @@ public class LevelCompletedGUI : GUIPopup
 		
 		foreach(Firework f in twoStarsFireworks)
 			Destroy(f.gameObject);
+		scoreFireworks.Clear();
+		twoStarsFireworks.Clear();
 	}
 		
 	private void

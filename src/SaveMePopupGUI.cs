@@ -42,7 +42,7 @@ public class SaveMePopupGUI : GUIPopup
 		timerMat.mainTextureOffset = new Vector2( 0,0 );
 			
 		GameObject o = (GameObject)Instantiate( go_bgr, new Vector3( 21.6f,327.9101f,-0.1f), new Quaternion(0,0,0,0));
-		background.transform.parent = gameObject.transform;
+		o.transform.parent = gameObject.transform;
 		
 		InitLabels();
 		InitButtons();

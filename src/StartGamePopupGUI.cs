@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using P31RestKit;
 using UnityEngine;
 
@@ -108,6 +109,8 @@ public class StartGamePopupGUI : GUIPopup
 						myScore.PlayerID = me.id;
 						friends = new SocialPlayerCollection();
 						friends.Add(me);
+						if (_levelSaveData.FriendsScore == null)
+							_levelSaveData.FriendsScore = new List<SocialLevelScore>();
 						_levelSaveData.FriendsScore.Add(myScore);
 					}
 				}

@@ -41,12 +41,12 @@ public class CharacterTests
 	{
 		Scene.Reset();
 		Scene.Make<MediaManager>( "Media" );
-		Character a = Pac( 4 ), b = Pac( 8 );
+		Character a = Pac( 4 ), b = Pac( 8 ), corner = Pac( -8, -2 );
 		b.iid = (int)Master.CharacterType.Blokka;
 		List<LevelElement> died = new List<LevelElement>();
-		a.OnDie += died.Add;
-		b.OnDie += died.Add;
-		Scene.StartLevel( Lsd(), 3, 2, a, b );
+		foreach( Character x in new[] { corner, a, b } )
+			x.OnDie += died.Add;
+		Scene.StartLevel( Lsd(), 3, 2, a, b, corner );
 
 		Input.SetAxis( "Vertical", 1 );
 		Player.Run( 1 );
@@ -54,11 +54,11 @@ public class CharacterTests
 		Assert.InRange( a.rigidbody.velocity.sqrMagnitude, 2.0f, 2.6f );
 		Input.SetAxis( "Vertical", 0 );
 		Player.Run( 3 );
-		Assert.True( a.spriteAnim.lastPlayed == "idle" && died.Count == 0 );
+		Assert.True( a.spriteAnim.lastPlayed == "idle" && died.Count == 1 );
 
 		Input.SetAxis( "Vertical", 1 );
 		Player.Run( 5 );
-		Assert.Equal( new LevelElement[] { a, b }, died );
+		Assert.Equal( new LevelElement[] { corner, a, b }, died );
 		Assert.False( a.gameObject.activeSelf || b.gameObject.activeSelf );
 	}
 
@@ -74,6 +74,7 @@ public class CharacterTests
 			x.OnDie += died.Add;
 		escaper.OnEscape += escaped.Add;
 		Scene.StartLevel( Lsd(), 5, 2, c, faller, escaper, shielded, At<Door>( 4, 2, 16 ), At<Door>( 4, 2.5f, 16 ), At<PacDot>( 3, 2, 12 ) );
+		Data.Instance.challengedLevel = null;
 
 		Input.SetKey( KeyCode.F, true );
 		Player.Step();
@@ -178,7 +179,7 @@ public class CharacterTests
 
 		Input.SetAxis( "Vertical", 1 );
 		Player.Run( 2 );
-		Assert.True( editor.isTapTimeExtended );
+		Assert.True( editor.isTapTimeExtended && a.audio.volume == 1 );
 		Assert.Equal( 0, editor.extendTimeLimitSprite.playingAnim );
 		Assert.Equal( "Sounds/whoop", media.soundEffectAudioSources[0].clip.name );
 		editor.isTapTimeExtended = false;
@@ -186,6 +187,7 @@ public class CharacterTests
 		Assert.Equal( 98, editor.playTimeLimit_Count );
 		Assert.False( late.gameObject.activeSelf || editor.isTapTimeExtended || pulled.gameObject.activeSelf );
 		Assert.True( pulled.animatePacDotToMain && a.audio.clip.name == "Sounds/magnet" && a.audio.playCount == 1 );
+		Assert.InRange( a.audio.volume, 0.1f, 0.15f );
 	}
 
 	[Fact]
@@ -229,12 +231,14 @@ public class CharacterTests
 			Scene.Child<BoxCollider>( Scene.Child<Transform>( blocks[i], "Wall" ), "Collider" ).gameObject.layer = 2 * i;
 		}
 		Scene.StartLevel( Lsd(), 3, 3, a, b );
+		Player.Step();
 		a.ExplodeReplay();
 		b.ExplodeReplay();
 		Player.Run( 1 );
 		Assert.True( blocks[1].rigidbody.velocity.y > 0 && blocks[1].collider.isTrigger );
+		GameObject thrown = blocks[1].gameObject;
 		Player.Run( 4 );
-		Assert.True( blocks[1] == null && blocks[0] != null );
+		Assert.True( thrown == null && blocks[0] != null );
 		Player.Run( 6 );
 		Assert.False( a.gameObject.activeSelf || b.gameObject.activeSelf );
 		Assert.Equal( "L10,L1,", PlayerPrefs.GetString( Data.kChallengeCompleted ) );

@@ -93,7 +93,7 @@ public class LevelEndTests
 	// fireworks played, and the logged-in, logged-out and friends blocks and list.
 	[Theory]
 	[InlineData( 3, "GameScene", true, "1 False TrueTrue 1 2 1 1 11 11 11 11 P P P P _ P _ P TrueFalseTrueTrue" )]
-	[InlineData( 2, "MapScene", false, "1 False FalseFalse 1 2 1 -1 - - - - - - - - - - - - FalseTrueFalseTrue" )]
+	[InlineData( 2, "MapScene", false, "1 False FalseFalse 1 2 1 -1 - - - - FalseTrueFalseTrue" )]
 	public void EffectsByStarsFriendsByLoginAndScene( int stars, string fromScene, bool loggedIn, string effects )
 	{
 		LevelCompletedGUI p = Completed( fromScene, stars, loggedIn );

@@ -69,6 +69,7 @@ public class LevelTests
 		Door d = MakeDoor( 0 ), c = MakeDoor( 20 );
 		Level level = StartLevel( null, d, c );
 		level.doors = new List<Door> { d, c };
+		Player.Step();
 		Character a = Escaped(), b = Escaped();
 		d.SetEscapedPacsMax( 2 );
 		d.AddEscapedPacMan( a );
@@ -86,7 +87,7 @@ public class LevelTests
 
 		level.OpenDoor();
 		Assert.True( d.shine.activeSelf && c.shine.activeSelf );
-		c.CloseDoor();
+		d.CloseDoor();
 		Player.Run( 1 );
 		Assert.True( !d.shine.activeSelf && c.shine.activeSelf && c.shine.transform.position.x < 20 );
 		Player.Run( 7 );
@@ -137,6 +138,9 @@ public class LevelTests
 		red1.ShowRoomDarkness();
 		Player.Run( 0.8f );
 		Assert.True( red1.bats.isPlaying && dark.localScale == Vector3.one );
+		red1.HideRoomDarkness();
+		Player.Run( 0.26f );
+		Assert.InRange( dark.localScale.x, 0.4f, 0.6f );
 
 		level.OpenDoor( redKey );
 		Player.Step();
@@ -157,13 +161,14 @@ public class LevelTests
 		GameObject bullet = Prefab( "Level/DrakoBullet", typeof( DrakoBullet ) );
 		bullet.AddComponent<BoxCollider>().isTrigger = true;
 		bullet.GetComponent<DrakoBullet>().smoke_prefab = Add<MeshRenderer>( bullet.transform ).gameObject;
-		Drako drako = El<Drako>( "Drako" ), idle = El<Drako>( "Idle", 50 );
+		Drako drako = El<Drako>( "Drako" ), idle = El<Drako>( "Idle", 50 ), unrated = El<Drako>( "Unrated", 100 );
 		drako.LoadHashtable( Ht( "angle", "180", "firerate", "1" ) );
 		idle.LoadHashtable( Ht( "angle", "90", "firerate", "1" ) );
 		Assert.Equal( 270, idle.transform.eulerAngles.y, 1 );
 		Character pac = Example.MakeCharacter( new Vector3( 6, 0, 0 ) );
-		StartLevel( null, drako, idle, pac );
+		StartLevel( null, drako, idle, unrated, pac );
 		drako.SetFireDirection( Drako.eFireDirection.left );
+		unrated.SetFireDirection( Drako.eFireDirection.left );
 
 		Player.Run( 1.1f );
 		Assert.True( drako.transform.childCount == 1 && Object.FindObjectOfType<DrakoBullet>() == null );
@@ -216,6 +221,22 @@ public class LevelTests
 		l.SetLife( 0 );
 		Player.Run( 3 );
 		Assert.Equal( 4, l.audio.playCount );
+	}
+
+	[Fact]
+	public void LaserFiresOnWithoutAMediaManagerAndRemovesItsSparks()
+	{
+		Scene.Reset();
+		Scene.Make<ObjectPopManager>( "Pop" );
+		Prefab( "Level/LaserRoot", typeof( ParticleSystem ) );
+		Laser l = MakeLaser( "1", Player.Prefab( new GameObject( "Spark", typeof( SawSpark ) ) ) );
+		Scene.StartLevel( new LevelSaveData(), 3, 3, l );
+		for( int i = 0; i < 110 && Object.FindObjectOfType<SawSpark>() == null; i++ )
+			Player.Step();
+		SawSpark first = Object.FindObjectOfType<SawSpark>();
+		Assert.True( first != null );
+		Player.Run( 2 );
+		Assert.True( first == null );
 	}
 
 	static Transform Platform( string type, int block )

@@ -134,7 +134,9 @@ public class PopupTests
 		Assert.True( s._inputEnabled && !s.go_star_comp_1.activeSelf && s.go_friends_comp.activeSelf );
 
 		layer.CloseStartGamePopupGUI();
-		layer.ShowStartGamePopupGUI( Scores() );
+		LevelSaveData unsaved = Scores();
+		unsaved.FriendsScore = null;
+		layer.ShowStartGamePopupGUI( unsaved );
 		Player.Step();
 		Assert.Equal( "Me", In<LevelCompletedFriendGUI>( layer ).name_lbl.text );
 		layer.CloseStartGamePopupGUI();

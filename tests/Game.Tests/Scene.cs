@@ -11,6 +11,7 @@ public static class Scene
 	{
 		Player.Reset();
 		Data.Instance = new Data();
+		MediaManager.Instance = null;
 		Master.simulationState = Master.SimulationState.Stopped;
 		BackButtonManager.Instance = new BackButtonManager();
 		JFFAnalytics.Instance = new JFFAnalytics();
