@@ -4,7 +4,7 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>
-/// J2-J6, J11-J13: characters, pickups, explosion, painter, blockad, fruit, dizzy potion, disc.
+/// Characters, pickups, explosion, painter, blockad, fruit, dizzy potion, disc.
 /// </summary>
 [Collection( "Player" )]
 public class CharacterTests

@@ -4,7 +4,7 @@ using Xunit;
 using E = LevelCompletedTextGUI_ch.eType;
 
 /// <summary>
-/// J23 level-completed popup; J24 level-completed and level-failed banners.
+/// The level-completed popup; the level-completed and level-failed banners.
 /// </summary>
 [Collection( "Player" )]
 public class LevelEndTests

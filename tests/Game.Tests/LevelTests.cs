@@ -4,7 +4,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-/// <summary>J7-J10, J14-J16: doors, keys, drako, l, platforms, pause, replay, sound.</summary>
+/// <summary>Doors, keys, drako, laser, platforms, pause, replay, sound.</summary>
 [Collection( "Player" )]
 public class LevelTests
 {

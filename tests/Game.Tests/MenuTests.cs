@@ -4,7 +4,7 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>
-/// J25 main menu, J26 social events panel, J27 map background, J28 small animators.
+/// The main menu, the social events panel, the map background, the small animators.
 /// </summary>
 [Collection( "Player" )]
 public class MenuTests

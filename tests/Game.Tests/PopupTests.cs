@@ -3,7 +3,7 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>
-/// J18-J22: the popup layer and its start-game, pause, OK, quit, ready and save-me popups.
+/// The popup layer and its start-game, pause, OK, quit, ready and save-me popups.
 /// </summary>
 [Collection( "Player" )]
 public class PopupTests

@@ -5,7 +5,7 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>
-/// J17: LevelSaveData.SaveToServer sends the level to the level server stand-in, started in-process
+/// LevelSaveData.SaveToServer sends the level to the level server stand-in, started in-process
 /// on a free loopback port; the setting MAP_SERVER_URL points the game's client at it.
 /// </summary>
 [Collection( "Player" )]

@@ -2,7 +2,7 @@ using System.Collections.Generic;
 using Xunit;
 
 /// <summary>
-/// J1: the example's level, started through GameMode.Init and played with scripted input.
+/// The example's level, started through GameMode.Init and played with scripted input.
 /// </summary>
 [Collection( "Player" )]
 public class StartTests
