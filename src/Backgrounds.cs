@@ -134,14 +134,14 @@ public class Backgrounds : MonoBehaviour
                     // Reads thresholds[i + 1], so each checkpoint needs one more threshold than
                     // there are tiles.
                     var threshold = themeCheckpoints[j - 1].thresholds[i + 1];
-                    var myTempThreshold = list[i].transform.position.y;
+                    var tileY = list[i].transform.position.y;
                     // With t at 0 or below no saturation is set.
                     if (t <= 0)
                         continue;
                     // Moves from the tile's y toward the threshold by t, capped at the threshold.
                     // For example, y 0, threshold 10 and t 0.3 give 3.
-                    if (myTempThreshold + (threshold - myTempThreshold) * t < threshold)
-                        list[i].SetSaturation(myTempThreshold + (threshold - myTempThreshold) * t);
+                    if (tileY + (threshold - tileY) * t < threshold)
+                        list[i].SetSaturation(tileY + (threshold - tileY) * t);
                     else
                         list[i].SetSaturation(threshold);
                     break;

@@ -13,7 +13,7 @@ public class Block : MonoBehaviour
 	/// <summary>
 	/// The key door this block holds, or null.
 	/// </summary>
-	public KeyDoor isKeyDoor
+	public KeyDoor keyDoor
 	{
 		get
 		{
@@ -29,7 +29,7 @@ public class Block : MonoBehaviour
 	/// </summary>
 	public void ChangeState( bool open )
 	{
-		KeyDoor door = isKeyDoor;
+		KeyDoor door = keyDoor;
 		door.isOpen = open;
 		if( door.colliderContainer != null )
 			door.colliderContainer.SetActive( !open );

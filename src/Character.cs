@@ -57,7 +57,7 @@ public class Character : LevelElement
 
 	private float explodeRadius;
 	
-	private float explodeExplode;
+	private float explodeStep;
 	
 	private float shieldActiveTime;
 
@@ -120,7 +120,7 @@ public class Character : LevelElement
 
 	private float seed;
 
-	private Vector3 controlledForceBeforePause;
+	private Vector3 velocityBeforePause;
 
 	private IEnumerator _wait(float seconds, System.Action onDone)
 	{
@@ -141,7 +141,7 @@ public class Character : LevelElement
 
 	
 		explodeRadius = 0;
-		explodeExplode = 0;
+		explodeStep = 0;
 		shieldActiveTime = 0.0f;
 		lastTime = Time.time;
 		lastPacDotEatTime = Time.time;
@@ -623,7 +623,7 @@ public class Character : LevelElement
 	}
 
 	/// <summary>
-	/// Explosion grows over 200 ticks spaced 0.025 s apart. Because explodeExplode goes up by 1
+	/// Explosion grows over 200 ticks spaced 0.025 s apart. Because explodeStep goes up by 1
 	/// each tick, the radius grows quadratically. Blocks on layer 2 inside a quarter of that radius
 	/// are thrown outward.
 	/// </summary>
@@ -637,11 +637,11 @@ public class Character : LevelElement
 		startExplode = true;
 		SetLive(false);
 		
-		while (explodeExplode < 200) {
+		while (explodeStep < 200) {
 			popIndex = MediaManager.Instance.PlayFX("shield0");
 			
-			explodeExplode += 1.0f;
-			explodeRadius += explodeExplode;
+			explodeStep += 1.0f;
+			explodeRadius += explodeStep;
 			
 			Collider[] col = Physics.OverlapSphere(transform.position, explodeRadius * 0.25f, 1 << 2);
 			for (int i = 0; i < col.Length; i++) {
@@ -935,12 +935,12 @@ public class Character : LevelElement
 	{
 		Vector3 vel = rigidbody.velocity;
 		if (pause) {
-			controlledForceBeforePause = vel; 
+			velocityBeforePause = vel; 
 			rigidbody.velocity = new Vector3(0f, 0f, 0f);
 			rigidbody.isKinematic = true;
 		}
 		else {
-			rigidbody.velocity = controlledForceBeforePause;
+			rigidbody.velocity = velocityBeforePause;
 			rigidbody.isKinematic = false;
 		}
 	}

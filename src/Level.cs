@@ -193,7 +193,7 @@ public partial class Level : MonoBehaviour {
 		yield return null;
 		foreach( List<Block> row in rows )
 			foreach( Block block in row )
-				if( block.isKeyDoor != null && block.isKeyDoor.DoorColor == key.DoorColor )
+				if( block.keyDoor != null && block.keyDoor.DoorColor == key.DoorColor )
 					block.ChangeState( true );
 	} // end ReaddColliders()
 
@@ -204,8 +204,8 @@ public partial class Level : MonoBehaviour {
 			foreach( Block block in row ) 
 			{ 
 				// Only blocks holding a key door of the given color are closed; plain blocks have
-				// a null isKeyDoor and are skipped.
-				if( block.isKeyDoor != null && block.isKeyDoor.DoorColor == color )
+				// a null keyDoor and are skipped.
+				if( block.keyDoor != null && block.keyDoor.DoorColor == color )
 				{ block.ChangeState( false );}
 			}
 		}

@@ -148,17 +148,17 @@ public class LevelCompletedGUI : GUIPopup
 	InitLabels()
 	{
 		UILabel label_level = ui.Get <UILabel> ("Level");
-		UILabel label_play = ui.Get <UILabel> ("Outline_Continue");
-		UILabel label_restart = ui.Get <UILabel> ("Outline_Restart");
-		UILabel label_play1 = ui.Get <UILabel> ("Title");
-		UILabel label_restart1 = ui.Get <UILabel> ("Restart");
+		UILabel label_continue_outline = ui.Get <UILabel> ("Outline_Continue");
+		UILabel label_restart_outline = ui.Get <UILabel> ("Outline_Restart");
+		UILabel label_title = ui.Get <UILabel> ("Title");
+		UILabel label_restart = ui.Get <UILabel> ("Restart");
 		UILabel label_continue = ui.Get <UILabel> ("Continue");
 
 		//levels
 		label_level.Text += DataHolder.Data.last_level_id.ToString();
 
-		label_restart.Text = label_restart1.Text = LocalizationStore.Get("Key_0063");
-		label_play.Text = label_play1.Text = label_continue.Text = LocalizationStore.Get("Key_1002"); 
+		label_restart_outline.Text = label_restart.Text = LocalizationStore.Get("Key_0063");
+		label_continue_outline.Text = label_title.Text = label_continue.Text = LocalizationStore.Get("Key_1002"); 
 
 		ui.Get<UILabel> ("Facebook_Description_logged_in").Text = LocalizationStore.Get("Key_1484");
 		ui.Get<UILabel> ("Facebook_Comp_logged_in").Text = LocalizationStore.Get("Key_1485");

@@ -117,14 +117,14 @@ public class MainMenuGUI : GUIMenu
 			else 
 			{
 				Episode curEpisode = DataHolder.Data.GetActiveEpisode();
-				bool isEpisodeUnlocked = DataHolder.Data.CanUnlockEpisode();
+				bool canUnlockEpisode = DataHolder.Data.CanUnlockEpisode();
 
-				string byCoinsMsgKey = LocalizationStore.Get("Key_1485");
+				string byCoinsMsg = LocalizationStore.Get("Key_1485");
 				if (DataHolder.Data.coins < curEpisode.cost)
 				{
 					GUIMessageBoxShort msg = PersistentSingleton<GUIManager>.Instance.p_MessageBoxShort.Clone<GUIMessageBoxShort>();
 				
-					msg.Init(PersistentSingleton<GUIManager>.Instance.p_MainMenuGUI, LocalizationStore.Get("Key_1484"), byCoinsMsgKey, LocalizationStore.Get("Key_1126"), "MoreCoins", "Done", "RATE");
+					msg.Init(PersistentSingleton<GUIManager>.Instance.p_MainMenuGUI, LocalizationStore.Get("Key_1484"), byCoinsMsg, LocalizationStore.Get("Key_1126"), "MoreCoins", "Done", "RATE");
 				
 					// Only the first button acts; it opens the store.
 					msg.result.AddListener (delegate { 

@@ -100,7 +100,7 @@ public class PauseGUI : GUIPopup
 	
 	void PositionThis()
 	{
-		ps_middle.LayoutAndCenterToPositionAndYPos( Constant.ZERO29, Constant.SPRITE_TOP-5.0f );
+		ps_middle.LayoutAndCenterToPositionAndYPos( Constant.CENTER_X, Constant.SPRITE_TOP-5.0f );
 	}
 	
 	public void RefreshLocalization()

@@ -16,9 +16,9 @@ public class RevRec
 
     private static string url = null;
 
-    private static string url2 = "http://revrec.example:5000/send/table2";
+    private static string table2Url = "http://revrec.example:5000/send/table2";
 
-    private static string url3 = "http://revrec.example:5000/send/table1";
+    private static string table1Url = "http://revrec.example:5000/send/table1";
 
     private static string GID;
 

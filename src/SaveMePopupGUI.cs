@@ -18,7 +18,7 @@ public class SaveMePopupGUI : GUIPopup
 	AudioSource		audio_endcounter;
 	float			_elapsedTime;
 	bool			_isFirstCherry = true;
-	float			texRot;
+	float			texOffsetY;
 	bool			isInputEnabled { get { return _inputEnabled; } set { _inputEnabled = value; } }
 	
 	bool			_isEnded = false;
@@ -60,8 +60,8 @@ public class SaveMePopupGUI : GUIPopup
 		// Slows the whole game to 5% speed every frame while the popup exists; closing the popup
 		// does not restore it here.
 		Time.timeScale = 0.05f;
-		texRot-=0.004f ;
-	    timerMat.mainTextureOffset = new Vector2(0, texRot);
+		texOffsetY-=0.004f ;
+	    timerMat.mainTextureOffset = new Vector2(0, texOffsetY);
 		// deltaTime is scaled by timeScale, so the 5.0 limit means about 100 real seconds at 0.05.
 		_elapsedTime += Time.deltaTime;
 		if( 5.0f <= _elapsedTime )
