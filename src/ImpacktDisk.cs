@@ -46,20 +46,14 @@ public class ImpacktDisk : LevelElement
 			spark2Material.color = color2;
 
 			// The sparks follow the disk's position.
-			spark1.transform.position = new Vector3(
-				this.transform.position.x,
-				this.transform.position.y,
-				this.transform.position.z);
+			spark1.transform.position = transform.position;
 
 			spark1.transform.localRotation = Quaternion.Euler(
 				spark1.transform.localRotation.eulerAngles.x,
 				spark1.transform.localRotation.eulerAngles.y,
 				spark1.transform.localRotation.eulerAngles.z + sparkDir * 360 * 2 * Time.deltaTime);
 			
-			spark2.transform.position = new Vector3(
-				this.transform.position.x,
-				this.transform.position.y,
-				this.transform.position.z);
+			spark2.transform.position = transform.position;
 
 			spark2.transform.localRotation = Quaternion.Euler(
 				spark2.transform.localRotation.eulerAngles.x,

@@ -151,7 +151,7 @@ public class Laser : LevelElement
 		
 		// Each timer counts down once per physics step and is clamped to the range 0 to 30.
 		waitTime = Mathf.Clamp(waitTime - Time.fixedDeltaTime, 0, 30);
-		lifeTime = Mathf.Clamp(lifeTime - Time.fixedDeltaTime, 00, 30);
+		lifeTime = Mathf.Clamp(lifeTime - Time.fixedDeltaTime, 0, 30);
 		sleepTime = Mathf.Clamp(sleepTime - Time.fixedDeltaTime, 0, 30);
 	}
 

@@ -519,7 +519,7 @@ public class LevelCompletedGUI : GUIPopup
 
 		while (true) 
 		{	
-			for (float t = 1.0f; t > -0.0f ; t -= 0.6f * Time.deltaTime / 1.8f) 
+			for (float t = 1.0f; t > 0.0f ; t -= 0.6f * Time.deltaTime / 1.8f) 
 			{
 				s_ShineEffect1.material.color = new Color(1, 1, 1, t);
 				s_ShineEffect2.material.color = new Color(1, 1, 1, t);
@@ -535,7 +535,7 @@ public class LevelCompletedGUI : GUIPopup
 				yield return null;
 			}
 			
-			for (float t = -0.0f; t < 1.0f ; t += 0.6f * Time.deltaTime / 1.8f) 
+			for (float t = 0.0f; t < 1.0f ; t += 0.6f * Time.deltaTime / 1.8f) 
 			{
 				s_ShineEffect1.material.color = new Color(1, 1, 1, t);
 				s_ShineEffect2.material.color = new Color(1, 1, 1, t);

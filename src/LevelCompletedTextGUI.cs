@@ -126,14 +126,12 @@ public class LevelCompletedTextGUI : GUIPopup
 	private void
 	FixedUpdate()
 	{
-		Transform t;
 		Vector3 v3_pm;
 		Vector3 v3_gh;
 
 		v3_pm = pacman.localPosition;
 		v3_gh = ghost.localPosition;	
 		
-		t = tiled1.transform;
 		// Sinks the figures with the background. The slowdown factor keeps a floor of 2/3, so they
 		// keep sinking after the background stops.
 		v3_pm.y -= 80.0f * Time.deltaTime * Time.deltaTime * (bgr_anim_val + 2.0f / 3.0f);

@@ -205,14 +205,12 @@ public class LevelFailedTextGUI : GUIPopup
 	private void
 	FixedUpdate()
 	{
-		Transform t;
 		Vector3 v3_pm;
 		Vector3 v3_gh;
 		
 		v3_pm = pacman.localPosition;
 		v3_gh = ghost.localPosition;
 		
-		t = tiled1.transform;
 		v3_pm.y -= 80.0f * Time.deltaTime * Time.deltaTime* (bgr_anim_val + 2.0f / 3.0f);
 		v3_gh.y -= 80.0f * Time.deltaTime * Time.deltaTime* (bgr_anim_val + 2.0f / 3.0f);
 		

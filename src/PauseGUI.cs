@@ -69,8 +69,8 @@ public class PauseGUI : GUIPopup
 		{
 			// This assigns to sharedMaterial, so every renderer sharing this material shows the
 			// new texture too.
-			task2Icon.sharedMaterial.mainTexture = ((Texture2D)Resources.Load( _("IDS_CHEESE"+(int)dt.Month), typeof(Texture2D)));
-			task3Icon.sharedMaterial.mainTexture = ((Texture2D)Resources.Load( _("IDS_CHERRY"+(int)dt.Month), typeof(Texture2D)));
+			task2Icon.sharedMaterial.mainTexture = ((Texture2D)Resources.Load( _("IDS_CHEESE"+dt.Month), typeof(Texture2D)));
+			task3Icon.sharedMaterial.mainTexture = ((Texture2D)Resources.Load( _("IDS_CHERRY"+dt.Month), typeof(Texture2D)));
 		}
 		else
 		{

@@ -153,9 +153,7 @@ public partial class TutorialAnimation : MonoBehaviour
 		pos.x = _CalcX(xPercent);
 		ps.transform.position = pos;
 
-		Color color = ps.startColor;
-		color = Color.white;
-		ps.startColor = color;
+		ps.startColor = Color.white;
 		// Old particles are cleared with emission off before restarting white at twice unit scale.
 		ps.Clear();
 		ps.enableEmission = false;
