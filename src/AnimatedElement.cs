@@ -101,8 +101,8 @@ public class AnimatedElement : MonoBehaviour
 		}
 
 		// Example: with motionBoundMax 3, the platform reverses once it reaches 12 world units.
-		minPos = motionBoundMin * 4.0f;
-		maxPos = motionBoundMax * 4.0f;
+		minPos = motionBoundMin * Level.blockSize;
+		maxPos = motionBoundMax * Level.blockSize;
 	}
 
 	void FixedUpdate() 
@@ -128,7 +128,7 @@ public class AnimatedElement : MonoBehaviour
 					LevelElement block = GameLogic.Instance.levelElements[blockIndexes[i]];
 					block.transform.position = startPos;
 
-					Vector3 pos = new Vector3(block.grid.x * -4.0f, 0, block.grid.y * 4.0f);
+					Vector3 pos = new Vector3(block.grid.x * -Level.blockSize, 0, block.grid.y * Level.blockSize);
 					block.transform.position += pos;
 				}
 
@@ -164,7 +164,7 @@ public class AnimatedElement : MonoBehaviour
 					LevelElement block = GameLogic.Instance.levelElements[blockIndexes[i]];
 					block.transform.position = startPos;
 					
-					Vector3 pos = new Vector3(block.grid.x * -4.0f, 0, block.grid.y * 4.0f);
+					Vector3 pos = new Vector3(block.grid.x * -Level.blockSize, 0, block.grid.y * Level.blockSize);
 					block.transform.position += pos;
 				}
 				

@@ -274,11 +274,11 @@ public class Character : LevelElement
 		// The character dies once it leaves the map bounds. The bounds are grid edges times 4
 		// units, plus one block of margin on the right and top sides, or once it falls below y =
 		// -10.
-		if (position.x > (_tempMapDim.right * 4 + 4) || position.x < ((_tempMapDim.left-1) * 4)) {
+		if (position.x > (_tempMapDim.right * Level.blockSize + Level.blockSize) || position.x < ((_tempMapDim.left-1) * Level.blockSize)) {
 			Die();
 		}
 
-		if (position.z > (_tempMapDim.top * 4 + 4) || position.z < (-_tempMapDim.bot * 4)) {
+		if (position.z > (_tempMapDim.top * Level.blockSize + Level.blockSize) || position.z < (-_tempMapDim.bot * Level.blockSize)) {
 			Die();
 		}
 

@@ -79,7 +79,7 @@ public class LevelCompletedGUI : GUIPopup
 
 		// The friend scores only show when the popup is not reached from the map scene; coming
 		// from the map, the whole friends block is hidden.
-		if (PersistentSingleton<SceneStateController>.Instance.previousScene != "MapScene") 
+		if (PersistentSingleton<SceneStateController>.Instance.previousScene != GameController.MAP_SCENE) 
 		{		
 			friends_scr_list.enabled = PersistentSingleton<SocialManager>.Instance.isLoggedIn;
 			friends_scr_list.Refresh();
@@ -292,7 +292,7 @@ public class LevelCompletedGUI : GUIPopup
 	public void 
 	RefreshFriends()
 	{
-		if (PersistentSingleton<SceneStateController>.Instance.previousScene == "MapScene") 
+		if (PersistentSingleton<SceneStateController>.Instance.previousScene == GameController.MAP_SCENE) 
 			return;
 
 		if (!_inited)
@@ -447,7 +447,7 @@ public class LevelCompletedGUI : GUIPopup
 		PersistentSingleton<SoundController>.Instance.PlayStarShine();
 		PersistentSingleton<SoundController>.Instance.PlayStarHit();		
 
-		if (PersistentSingleton<SceneStateController>.Instance.previousScene != "MapScene") 
+		if (PersistentSingleton<SceneStateController>.Instance.previousScene != GameController.MAP_SCENE) 
 			StartCoroutine("FirstFireworksAnim");		
 
 		yield return new WaitForSeconds(LevelCompletedStarAnim.ANIM_SHINING_TIME);
@@ -487,7 +487,7 @@ public class LevelCompletedGUI : GUIPopup
 		PersistentSingleton<SoundController>.Instance.PlayStarShine();
 		PersistentSingleton<SoundController>.Instance.PlayStarHit();		
 
-		if (PersistentSingleton<SceneStateController>.Instance.previousScene != "MapScene") 
+		if (PersistentSingleton<SceneStateController>.Instance.previousScene != GameController.MAP_SCENE) 
 			StartCoroutine("FirstFireworksAnim");		
 		
 		yield return new WaitForSeconds(LevelCompletedStarAnim.ANIM_SHINING_TIME);		
