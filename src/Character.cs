@@ -11,12 +11,12 @@ using P31RestKit;
 public class Character : LevelElement
 {
 	private const float MAGNET_RADIUS = 3.0f;
-	private const float MAGNET_STRENGTH = 2800.0f;
-	private const float MUNCH_INCREMENT = 0.0007f;
 	/// <summary>
 	/// Example of dot magnet strength: at 2 units distance the force factor is 1/4 of
 	/// MAGNET_STRENGTH per second.
 	/// </summary>
+	private const float MAGNET_STRENGTH = 2800.0f;
+	private const float MUNCH_INCREMENT = 0.0007f;
 	private const float MAX_MUNCH_SCALE = 1000.03f;
 	private const float SHIELD_ACTIVE_TIME = 5.0f;
 

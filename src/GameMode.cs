@@ -13,65 +13,65 @@ public class GameMode : MonoBehaviour
 
     #region Game rules	
     /// <summary>
-    /// The SCOR e_ START.
+    /// The score a level starts with.
     /// </summary>
     public static float SCORE_START = 0;
 
     #region score
     /// <summary>
-    /// The SCOR e_ REWAR d_ PACDO.
+    /// The score for eating a dot.
     /// </summary>
     private static int SCORE_REWARD_PACDOT = 50;
 
     /// <summary>
-    /// The SCOR e_ REWAR d_ POWERPELLET.
+    /// The score for eating a power pellet.
     /// </summary>
     private static int SCORE_REWARD_POWERPELLET = 1000;
 
     /// <summary>
-    /// The SCOR e_ REWAR d_ EA t_ GHOST.
+    /// The score for eating a ghost.
     /// </summary>
     private static int SCORE_REWARD_EAT_GHOST = 1600;
 
     /// <summary>
-    /// The SCOR e_ REWAR d_ TIM e_ BONUS.
+    /// The score of the time bonus.
     /// </summary>
     private static int SCORE_REWARD_TIME_BONUS = 10;
 
     /// <summary>
-    /// The SCOR e_ REWAR d_ FRUI t_ ORANG e_ BONUS.
+    /// The bonus score for the orange fruit.
     /// </summary>
     private static int SCORE_REWARD_FRUIT_ORANGE_BONUS = 1000;
 
     /// <summary>
-    /// The SCOR e_ REWAR d_ FRUI t BANAN e_ BONUS.
+    /// The bonus score for the banana fruit.
     /// </summary>
     private static int SCORE_REWARD_FRUIT_BANANA_BONUS = 1000;
 
     /// <summary>
-    /// The SCOR e_ REWAR d_ PACMA n_ ESCAPED.
+    /// The score for PacMan escaping.
     /// </summary>
     private static int SCORE_REWARD_PACMAN_ESCAPED = 5000;
 
     /// <summary>
-    /// The SCOR e_ REWAR d_ PACFRIE n_ ESCAPED.
+    /// The score for a friend escaping.
     /// </summary>
     private static int SCORE_REWARD_PACFRIEND_ESCAPED = 2500;
     #endregion
 
     /// <summary>
-    /// The MI n_ GYR o_ SENS.
+    /// The lowest gyro sensitivity.
     /// </summary>
     public static float MIN_GYRO_SENS = 1;
 
     /// <summary>
-    /// The MA x_ GYR o_ SENS.
+    /// The highest gyro sensitivity.
     /// </summary>
 
     public static float MAX_GYRO_SENS = 2000;
 
     /// <summary>
-    /// The REPLA y_ LENGTH.
+    /// The length of a replay.
     /// </summary>
     public static float REPLAY_LENGTH = 5.0f;
 
@@ -164,11 +164,11 @@ public class GameMode : MonoBehaviour
     /// </summary>
     private bool _isMissionTaskKeyCompleted;
     /// <summary>
-    /// The _is banan a completed.
+    /// The _is banana completed.
     /// </summary>
     private bool _isBananaCompleted;
     /// <summary>
-    /// The _is orang e completed.
+    /// The _is orange completed.
     /// </summary>
     private bool _isOrangeCompleted;
 	/// <summary>

@@ -2,11 +2,9 @@ using UnityEngine;
 
 public partial class PopupLayer : MonoBehaviour
 {
-	/// <summary>
-	/// Popups are stacked in depth by this shared counter, which only grows.
-	/// </summary>
 	private static float DISTANCE_Z;
 	/// <summary>
+	/// Popups are stacked in depth by this shared counter, which only grows.
 	/// Each Show pre-increments it, so a newer popup always gets a higher z than any earlier one.
 	/// </summary>
 	private static float ACTUAL_Z   = 0;

@@ -115,7 +115,7 @@ namespace UnityEngine
 
 	public static class Debug
 	{
-		/// <summary>host: receives every message; by default errors and exceptions go to stderr.</summary>
+		/// <summary>host: receives every message; by default it drops them (exceptions also go to stderr).</summary>
 		public static Action<string> log = message => { };
 
 		public static void Log( object message ) { log( "" + message ); }

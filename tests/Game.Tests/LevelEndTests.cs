@@ -9,7 +9,7 @@ using E = LevelCompletedTextGUI_ch.eType;
 [Collection( "Player" )]
 public class LevelEndTests
 {
-	// New parts named names under the GUI; sprites and labels get a renderer.
+	// A part under the GUI for each space-separated name; sprites and labels get a renderer.
 	static T Part<T>( Component gui, string names ) where T : Component
 	{
 		T part = null;
