@@ -10,8 +10,8 @@ namespace MapServer
 		// not stop when stdin closes, so that it can run in the background of a script.
 		static void Main(string[] args)
 		{
-			string text = args.Length > 0 ? args[0] : Environment.GetEnvironmentVariable("MAP_SERVER_PORT");
-			Server server = new Server(string.IsNullOrEmpty(text) ? 8080 : int.Parse(text));
+			string portText = args.Length > 0 ? args[0] : Environment.GetEnvironmentVariable("MAP_SERVER_PORT");
+			Server server = new Server(string.IsNullOrEmpty(portText) ? 8080 : int.Parse(portText));
 			Console.WriteLine("MapServer listening on " + server.Url);
 			Thread.Sleep(Timeout.Infinite);
 		}
