@@ -2,6 +2,7 @@ using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
 using Xunit;
+using E = Master.LevelElementType;
 
 /// <summary>
 /// Characters, pickups, explosion, painter, blockad, fruit, dizzy potion, disc.
@@ -19,14 +20,14 @@ public class CharacterTests
 		return Example.MakeCharacter( new Vector3( x, 0, z ) );
 	}
 
-	static T At<T>( int iid, float z, float x = 8 ) where T : LevelElement
+	static T At<T>( E kind, float z, float x = 8 ) where T : LevelElement
 	{
-		return Example.MakeElement<T>( typeof( T ).Name + z, iid, new Vector3( x, 0, z ) );
+		return Example.MakeElement<T>( typeof( T ).Name + z, (int)kind, new Vector3( x, 0, z ) );
 	}
 
-	static Fruit MakeFruit( int iid, float z )
+	static Fruit MakeFruit( E kind, float z )
 	{
-		Fruit f = At<Fruit>( iid, z );
+		Fruit f = At<Fruit>( kind, z );
 		f.fruitCurve = Scene.Child<FruitCurve>( f, "Curve" );
 		f.fruitCurve.cPs = new List<Transform> { Scene.Child<Transform>( f, "P0" ), Scene.Child<Transform>( f, "P1" ) };
 		Animation anim = f.gameObject.AddComponent<Animation>();
@@ -73,7 +74,7 @@ public class CharacterTests
 		foreach( Character x in new[] { c, faller, escaper, shielded } )
 			x.OnDie += died.Add;
 		escaper.OnEscape += escaped.Add;
-		Scene.StartLevel( Lsd(), 5, 2, c, faller, escaper, shielded, At<Door>( 4, 2, 16 ), At<Door>( 4, 2.5f, 16 ), At<PacDot>( 3, 2, 12 ) );
+		Scene.StartLevel( Lsd(), 5, 2, c, faller, escaper, shielded, At<Door>( E.PackDoor, 2, 16 ), At<Door>( E.PackDoor, 2.5f, 16 ), At<PacDot>( E.ShieldPellet, 2, 12 ) );
 		Data.Instance.challengedLevel = null;
 
 		Input.SetKey( KeyCode.F, true );
@@ -110,19 +111,19 @@ public class CharacterTests
 		Scene.Reset();
 		Scene.Make<MediaManager>( "Media" );
 		Character c = Pac( 8 ), d = Pac( 4 );
-		PacDot dot = At<PacDot>( 1, 3.5f ), spent = At<PacDot>( 1, 4.5f );
+		PacDot dot = At<PacDot>( E.PacDot, 3.5f ), spent = At<PacDot>( E.PacDot, 4.5f );
 		spent.IsAvailable = false;
-		Ghost ghost = At<Ghost>( 5, 6 );
-		Key key = At<Key>( 6, 7.5f ), spentKey = At<Key>( 6, 15 );
+		Ghost ghost = At<Ghost>( E.Ghost, 6 );
+		Key key = At<Key>( E.Key, 7.5f ), spentKey = At<Key>( E.Key, 15 );
 		key.sprites = spentKey.sprites = new List<PackedSprite>();
 		spentKey.IsAvailable = false;
-		Wall blokka = At<Wall>( 103, 9 );
+		Wall blokka = At<Wall>( E.Blokka, 9 );
 		blokka.gameObject.AddComponent<PhysObj>();
-		Blockad blockad = At<Blockad>( 8, 10.5f );
+		Blockad blockad = At<Blockad>( E.BlockadS, 10.5f );
 		blockad.gameObject.AddComponent<AudioSource>();
 		blockad.hp = 1;
-		Fruit orange = MakeFruit( 14, 12 ), banana = MakeFruit( 15, 13.5f );
-		DrakoBullet bullet = At<DrakoBullet>( 13, 2, 4 );
+		Fruit orange = MakeFruit( E.OrangeFruit, 12 ), banana = MakeFruit( E.BananaFruit, 13.5f );
+		DrakoBullet bullet = At<DrakoBullet>( E.DrakoBullet, 2, 4 );
 		List<string> events = new List<string>();
 		System.Action<LevelElement> log = le => events.Add( le.name );
 		c.OnEatPacDot += log;
@@ -152,7 +153,7 @@ public class CharacterTests
 		foreach( Episode.eID episode in new[] { (Episode.eID)Consts.COOP_EPISODE_ID, Episode.eID.Mission } )
 		{
 			Scene.Reset();
-			Fruit orange = MakeFruit( 14, 3 ), banana = MakeFruit( 15, 4 );
+			Fruit orange = MakeFruit( E.OrangeFruit, 3 ), banana = MakeFruit( E.BananaFruit, 4 );
 			Scene.StartLevel( Lsd( episode ), 3, 3, Pac( 8 ), orange, banana );
 			Input.SetAxis( "Vertical", 1 );
 			Player.Run( 3 );
@@ -170,12 +171,12 @@ public class CharacterTests
 		editor.extendTimeLimitSprite = Scene.Child<PackedSprite>( editor, "Extend" );
 		editor.playTimeLimit_Count = 100;
 		Character a = Pac( 4 ), b = Pac( 8 );
-		PacDot late = At<PacDot>( 1, 14 ), pulled = At<PacDot>( 1, 4, 1.5f );
+		PacDot late = At<PacDot>( E.PacDot, 14 ), pulled = At<PacDot>( E.PacDot, 4, 1.5f );
 		pulled.gameObject.layer = 8;
 		BoxCollider floor = Scene.Make<BoxCollider>( "Floor" );
 		floor.isTrigger = true;
 		floor.size = Vector3.one * 100;
-		Scene.StartLevel( Lsd(), 3, 5, a, b, At<PacDot>( 2, 3 ), At<PacDot>( 1, 4.5f ), late, pulled );
+		Scene.StartLevel( Lsd(), 3, 5, a, b, At<PacDot>( E.PowerPellet, 3 ), At<PacDot>( E.PacDot, 4.5f ), late, pulled );
 
 		Input.SetAxis( "Vertical", 1 );
 		Player.Run( 2 );
@@ -198,7 +199,7 @@ public class CharacterTests
 		PlayerController player = Scene.Make<PlayerController>( "PlayerController" );
 		Character c = Pac( 8 );
 		c.ps_dizzy_stars.gameObject.SetActive( false );
-		DizzyPotion potion = At<DizzyPotion>( 17, 3 );
+		DizzyPotion potion = At<DizzyPotion>( E.DizzyPotion, 3 );
 		potion.gameObject.AddComponent<Animation>().AddClip( new AnimationClip(), "pickup" );
 		potion.flare = Scene.Child<Animation>( potion, "Flare" );
 		potion.LoadHashtable( new Hashtable { { "angle", "90" } } );
@@ -270,7 +271,7 @@ public class CharacterTests
 		Scene.Reset();
 		Scene.Make<MediaManager>( "Media" );
 		LevelEditor editor = Scene.Make<LevelEditor>( "LevelEditor" );
-		Blockad blockad = At<Blockad>( 7, 3 );
+		Blockad blockad = At<Blockad>( E.BlockadL, 3 );
 		AudioSource sound = blockad.gameObject.AddComponent<AudioSource>();
 		blockad.hp = 10;
 		editor.items.Add( blockad );
@@ -293,7 +294,7 @@ public class CharacterTests
 		Character c = Pac( 8 ), d = Pac( 8, 4 );
 		c.iid = (int)Master.CharacterType.Glowman;
 		d.iid = (int)Master.CharacterType.Pookaloo;
-		Fruit fruit = MakeFruit( 14, 3 );
+		Fruit fruit = MakeFruit( E.OrangeFruit, 3 );
 		fruit.collider.enabled = false;
 		int eaten = 0;
 		c.onEatFruitOrange += le => eaten++;
